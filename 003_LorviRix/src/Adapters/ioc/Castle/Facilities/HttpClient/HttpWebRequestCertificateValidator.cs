@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
+using LorviRix.Interfaces;
+
+namespace LorviRix.Adapters.ioc.Castle.Facilities.HttpClient
+{
+    internal class HttpWebRequestCertificateValidator : ICertificateValidationContributor, IWebRequestCreate
+    {
+        private readonly IContextService<ICertificateValidator> _certValidator;
+        private readonly IWebRequestFactory _requestFactory;
+        private readonly ConcurrentDictionary<object, ICertificateValidator> _requestValidators = new ConcurrentDictionary<object, ICertificateValidator>();
+
+        public HttpWebRequestCertificateValidator(IContextService<ICertificateValidator> certValidator, IWebRequestFactory requestFactory)
+        {
+            _certValidator = certValidator;
+            _requestFactory = requestFactory;
+        }
+
+        public bool? Validate(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors sslPolicyErrors)
+        {
+            ICertificateValidator certificateValidator;
+            return _requestValidators.TryRemove(sender, out certificateValidator) 
+                ? certificateValidator.Validate(cert, chain, sslPolicyErrors)
+                : (bool?) null;
+        }
+
+        public WebRequest Create(Uri uri)
+        {
+            var builder = new UriBuilder(uri) {Scheme = "https"};
+            var request = _requestFactory.Create(builder.Uri);
+
+            var validator = _certValidator.Current;
+            if (validator != null)
+            {
+                _requestValidators.TryAdd(request, validator);
+            }
+            return request;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace LorviRix.Comm.Remoting.Interfaces
+{
+    /// <summary>
+    /// Call Initialize before the proxies are first used, so static constructors do not deadlock.
+    /// </summary>
+    public interface IRemotingGatewayFactory
+    {
+        /// <summary>
+        /// A pass through to initialize all the autoinitialized proxies. This helps avoid deadlock on the static constructors. 
+        /// </summary>
+        void Initialize();
+    }
+}

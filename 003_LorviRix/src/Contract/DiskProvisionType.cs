@@ -1,0 +1,8 @@
+namespace LorviRix.Contract
+{
+    public enum DiskProvisionType
+    {
+        Thick,
+        Thin
+    }
+}

@@ -1,0 +1,8 @@
+namespace LorviRix.Contract
+{
+    public enum LocationType
+    {
+        Location,
+        AffinityGroup
+    }
+}

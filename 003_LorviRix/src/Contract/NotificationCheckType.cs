@@ -1,0 +1,9 @@
+namespace LorviRix.Contract
+{
+    public enum NotificationCheckType
+    {
+        UserDesktop,
+        CachePoint,
+        ManagementAppliance
+    }
+}

@@ -1,0 +1,23 @@
+using LorviRix.Contract.Attributes;
+using System;
+using System.Runtime.Serialization;
+
+namespace LorviRix.Contract.Results
+{
+    /// <summary>
+    /// AgentCommunicationErrorException.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class AgentCommunicationErrorCategory : ErrorCategory
+    {
+        /// <summary>
+        /// {0} is the exception message and {1} the agent address.
+        /// </summary>
+        [DataMember, MessageArgument(0)]
+        public string ExceptionMessage { get; set; }
+
+        [DataMember, MessageArgument(1)]
+        public string Address { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace LorviRix.Contract.Results
+{
+    /// <summary>
+    /// A marker category with no message arguments.
+    /// </summary>
+    [Serializable, DataContract]
+    public class ExecutionFailureCategory : ErrorCategory
+    {
+    }
+}

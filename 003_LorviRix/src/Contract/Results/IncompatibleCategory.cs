@@ -1,0 +1,19 @@
+using LorviRix.Contract.Attributes;
+using System;
+using System.Runtime.Serialization;
+
+namespace LorviRix.Contract.Results
+{
+	/// <summary>
+	/// Both arguments are resource names rather than display text.
+	/// </summary>
+	[Serializable, DataContract]
+	public class IncompatibleCategory : ErrorCategory
+	{
+		[MessageArgument(0)]
+		public string MessageResource { get; set; }
+
+		[MessageArgument(1)]
+		public string DefaultTitleResource { get; set; }
+	}
+}

@@ -1,0 +1,13 @@
+namespace LorviRix.Contract
+{
+    /// <summary>
+    /// Unknown is the default value.
+    /// </summary>
+    public enum StorageType
+    {
+        Unknown,
+        Local,
+        Network,
+        ClusteredVolume
+    }
+}

@@ -1,0 +1,7 @@
+namespace LorviRix.Interfaces
+{
+    public interface IHaveId<out T>
+    {
+        T Id { get; }
+    }
+}

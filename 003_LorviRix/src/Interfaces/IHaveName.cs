@@ -1,0 +1,7 @@
+namespace LorviRix.Interfaces
+{
+    public interface IHaveName
+    {
+        string Name { get; }
+    }
+}

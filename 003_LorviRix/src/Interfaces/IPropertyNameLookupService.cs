@@ -1,0 +1,7 @@
+namespace LorviRix.Interfaces
+{
+    public interface IPropertyNameLookupService
+    {
+        string GetPropertyName(string resourceId);
+    }
+}

@@ -1,0 +1,37 @@
+using LorviRix.Adapters.ioc.Castle.Facilities.DuckTyping;
+using LorviRix.Contract.Queries.Interfaces;
+using LorviRix.Contract.Results.Interfaces;
+using LorviRix.Handlers.Queries.Interfaces;
+
+namespace LorviRix.Interfaces
+{
+    public interface IQueryDispatcher
+    {
+        TResult Dispatch<T, TResult>(T query)
+            where T : class , IQuery
+            where TResult : class, IResult, new();
+    }
+
+    public interface IQueryHandlerFactory
+    {
+        IQueryHandler<T, TResult> Create<T, TResult>()
+            where T : class , IQuery
+            where TResult : class, IResult, new();
+
+        IAsyncQueryHandler<T, TResult> AsyncCreate<T, TResult>()
+            where T : class , IQuery
+            where TResult : class, IResult, new();
+
+        void Release<T, TResult>(IQueryHandler<T, TResult> queryHandler)
+            where T : class , IQuery
+            where TResult : class, IResult, new();
+    }
+
+    /// <summary>
+    /// Lets a query state whether it may be tried again after failing.
+    /// </summary>
+    public interface IQueryRetriable
+    {
+        bool CanRetry();
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace LorviRix.Interfaces
+{
+    public interface ITimeService
+    {
+        DateTime Now { get; }
+        DateTime UtcNow { get; }
+    }
+}

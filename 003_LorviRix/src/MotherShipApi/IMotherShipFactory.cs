@@ -1,0 +1,9 @@
+using LorviRix.Lifecycle;
+
+namespace LorviRix.MotherShipApi
+{
+    public interface IMotherShipFactory : IRelease
+    {
+        IMotherShip Create();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace LorviRix.Security.Serialization
+{
+    [AttributeUsage(AttributeTargets.Property)]
+    public class EncryptedAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace LorviRix.Services
+{
+    public interface ITimer
+    {
+        void Start();
+        void Stop();
+    }
+}
