@@ -10,7 +10,6 @@ using LorviRix.Handlers.Exceptions;
 using LorviRix.Handlers.Interfaces;
 using LorviRix.Interfaces;
 using LorviRix.Resources;
-using CoreResource = LorviRix.Resources.Resource;
 
 namespace LorviRix
 {
@@ -50,7 +49,7 @@ namespace LorviRix
                 catch (ComponentNotFoundException ex)
                 {
                     Log.Error("Component Not Found", ex);
-                    throw GlobalizedErrorException.Create(ErrorMessageId.RequestNotImplemented,
+                    throw GlobalizedErrorException.Create(ErrorMessageId.CommandNotImplemented,
                         new RequestNotImplementedErrorCategory {Request = command.GetType().Name});
                 }
                 finally
@@ -64,7 +63,7 @@ namespace LorviRix
             }
         }
 
-        private static void ErrorIfNoHandlerForCommandFound(IHandler handler, ICommand command)
+        private static void ErrorIfNoHandlerForCommandFound(Handlers.Interfaces.IHandler handler, ICommand command)
         {
             if (handler == null)
             {

@@ -50,7 +50,7 @@ namespace LorviRix
             catch (ComponentNotFoundException ex)
             {
                 Log.Error("Component Not Found", ex);
-                throw GlobalizedErrorException.Create(ErrorMessageId.RequestNotImplemented, 
+                throw GlobalizedErrorException.Create(ErrorMessageId.QueryNotImplemented, 
                     new RequestNotImplementedErrorCategory { Request = query.GetType().Name });
             }
             finally
@@ -63,7 +63,7 @@ namespace LorviRix
             }
         }
 
-        private static void ErrorIfNoHandlerForQueryFound(IHandler handler, IQuery query)
+        private static void ErrorIfNoHandlerForQueryFound(Handlers.Interfaces.IHandler handler, IQuery query)
         {
             if (handler == null)
             {

@@ -75,7 +75,7 @@ namespace Obrotro.AppLayering.Agent.Contract.Interfaces
 		/// <returns>
 		/// Returns an operation result
 		/// </returns>
-		[WarnBehavior(WarnBehaviorOptions.StallTelemetry, 120000)]
+		[WarnBehavior(WarnBehaviorOptions.WarnOverXms, 120000)]
 		[OperationContract]
 		[Idempotent]
 		[RetryBehavior(1, 300)]
@@ -105,7 +105,7 @@ namespace Obrotro.AppLayering.Agent.Contract.Interfaces
 		/// The agent id or empty guid.
 		/// </returns>
 		[OperationContract]
-		[RetryBehavior(maxAttempts: 2, retryDelayInSeconds: 15.0)]
+		[RetryBehavior(2, 15.0)]
 		[Idempotent]
 		GetAgentIdResult GetAgentId(GetAgentIdCommand command);
 	}

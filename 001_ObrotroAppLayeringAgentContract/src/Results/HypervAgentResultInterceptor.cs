@@ -3,7 +3,8 @@ using System.Diagnostics;
 using System.Reflection;
 using System.ServiceModel;
 using System.Threading;
-using Castle.DynamicProxy;
+using System.Threading.Tasks;
+using LorviRix.Adapters.ioc.Castle.Interceptors.Async;
 using Obrotro.AppLayering.Agent.Contract.Interfaces;
 using log4net;
 using LorviRix.Base;
@@ -38,11 +39,12 @@ namespace Obrotro.AppLayering.Agent.Contract.Results
             _threadId = Thread.CurrentThread.ManagedThreadId;
             
             var warningTimeout = AppSettings.GetSetting("AgentCallWarningTimeout", 10000);
-            DefaultWarnBehavior = new WarnBehaviorAttribute(WarnBehaviorOptions.WarnIfLonger, warningTimeout);
+            DefaultWarnBehavior = new WarnBehaviorAttribute(WarnBehaviorOptions.WarnOverXms, warningTimeout);
         }
 
-        protected override void InvocationProceed(IInvocation invocation)
+        protected override Task<object> InvocationProceed(IAsyncInvocation invocation)
         {
+            object returnValue = null;
             ProxyContextConverter.Context = GetEndpointAddress();
 
             Stopwatch sw = new Stopwatch();
@@ -57,7 +59,7 @@ namespace Obrotro.AppLayering.Agent.Contract.Results
                     Log.WarnFormat("Called by differing threads, call stack: {0}", Environment.StackTrace);
                 }
 
-                int attempts = ProceedWithRetries(invocation, sw);
+                int attempts = ProceedWithRetries(invocation, sw, out returnValue);
 
                 string message = string.Format("{0} call to '{1}' took '{2}' milliseconds and {3} attempts", ProxyLogName, invocation.Method.Name, sw.ElapsedMilliseconds, attempts);
 
@@ -76,7 +78,7 @@ namespace Obrotro.AppLayering.Agent.Contract.Results
             catch (TimeoutException timeoutException)
             {
                 Log.ErrorFormat("Timed out agent call! Exception: {0}", timeoutException);
-                GlobalizedErrorException.Throw(ErrorMessageId.HypervAgentTimedOut, new HypervAgentCommunicationErrorCategory
+                GlobalizedErrorException.Throw(ErrorMessageId.HypervAgentCommunicationTimeout, new HypervAgentCommunicationErrorCategory
                 {                    
                     Address = GetEndpointAddress(),
                     ExceptionMessage = timeoutException.Message,
@@ -84,7 +86,7 @@ namespace Obrotro.AppLayering.Agent.Contract.Results
             }
             catch (ActionNotSupportedException actionNotSupportedException)
             {
-                GlobalizedErrorException.Throw(ErrorMessageId.HypervVersionMismatch, new HypervAgentCommunicationErrorCategory
+                GlobalizedErrorException.Throw(ErrorMessageId.HypervAgentCompatibilityError, new HypervAgentCommunicationErrorCategory
                 {
                     Address = GetEndpointAddress(),
                     ExceptionMessage = actionNotSupportedException.Message,
@@ -92,7 +94,7 @@ namespace Obrotro.AppLayering.Agent.Contract.Results
             }
             catch(EndpointNotFoundException endpointNotFoundException)
             {
-                GlobalizedErrorException.Throw(ErrorMessageId.HypervCommunicationProblemEndpointNotFound, new HypervAgentCommunicationErrorCategory
+                GlobalizedErrorException.Throw(ErrorMessageId.HypervAgentEndpointException, new HypervAgentCommunicationErrorCategory
                 {
                     Address = GetEndpointAddress(),
                     ExceptionMessage = String.Format("{0} {1}", endpointNotFoundException.Message, (endpointNotFoundException.InnerException != null) ? endpointNotFoundException.InnerException.Message : ""),
@@ -101,7 +103,7 @@ namespace Obrotro.AppLayering.Agent.Contract.Results
             catch (ObjectDisposedException objectDisposedException)
             {
                 Log.InfoFormat("ObjectDisposedException from {0}: {1}", GetEndpointAddress(), objectDisposedException);
-                GlobalizedErrorException.Throw(ErrorMessageId.HypervCommunicationProblem, new HypervAgentCommunicationErrorCategory
+                GlobalizedErrorException.Throw(ErrorMessageId.HypervAgentCommunicationError, new HypervAgentCommunicationErrorCategory
                 {
                     Address = GetEndpointAddress(),
                     ExceptionMessage = String.Format("{0} {1}", objectDisposedException.Message, (objectDisposedException.InnerException != null) ? objectDisposedException.InnerException.Message : ""),
@@ -110,7 +112,7 @@ namespace Obrotro.AppLayering.Agent.Contract.Results
             catch (CommunicationException communicationException)
             {
                 Log.ErrorFormat("CommunicationException from {0}: {1}", GetEndpointAddress(), communicationException);
-                GlobalizedErrorException.Throw(ErrorMessageId.HypervCommunicationProblem, new HypervAgentCommunicationErrorCategory
+                GlobalizedErrorException.Throw(ErrorMessageId.HypervAgentCommunicationError, new HypervAgentCommunicationErrorCategory
                 {
                     Address = GetEndpointAddress(),
                     ExceptionMessage = String.Format("{0} {1}", communicationException.Message, (communicationException.InnerException != null) ? communicationException.InnerException.Message : ""),
@@ -119,7 +121,7 @@ namespace Obrotro.AppLayering.Agent.Contract.Results
             catch (System.Net.WebException webException)
             {
                 Log.ErrorFormat("WebException from {0}: {1}", GetEndpointAddress(), webException);
-                GlobalizedErrorException.Throw(ErrorMessageId.HypervCommunicationProblem, new HypervAgentCommunicationErrorCategory
+                GlobalizedErrorException.Throw(ErrorMessageId.HypervAgentCommunicationError, new HypervAgentCommunicationErrorCategory
                 {
                     Address = GetEndpointAddress(),
                     ExceptionMessage = webException.Message,
@@ -128,7 +130,7 @@ namespace Obrotro.AppLayering.Agent.Contract.Results
             catch (System.IO.IOException ioException)
             {
                 Log.ErrorFormat("IOException from {0}: {1}", GetEndpointAddress(), ioException);
-                GlobalizedErrorException.Throw(ErrorMessageId.HypervCommunicationProblem, new HypervAgentCommunicationErrorCategory
+                GlobalizedErrorException.Throw(ErrorMessageId.HypervAgentCommunicationError, new HypervAgentCommunicationErrorCategory
                 {
                     Address = GetEndpointAddress(),
                     ExceptionMessage = ioException.Message,
@@ -146,6 +148,8 @@ namespace Obrotro.AppLayering.Agent.Contract.Results
 
                 throw;
             }
+
+            return Task.FromResult(returnValue);
         }
 
         protected override void ProcessErrorResult(ApplicationError error)

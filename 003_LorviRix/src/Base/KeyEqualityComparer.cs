@@ -35,7 +35,7 @@ namespace LorviRix.Base
         )
         {
             _extractKeyFunc = extractKeyFunc;
-            _keyComparer = keyComparer ?? EqualityComparer<TKey>.Default;
+            _keyComparer = keyComparer ?? System.Collections.Generic.EqualityComparer<TKey>.Default;
         }
 
         public bool Equals(T x, T y)

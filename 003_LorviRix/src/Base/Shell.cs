@@ -40,7 +40,7 @@ namespace LorviRix.Base
             if (!ignoreStdErr && stdErrLines.Any() || exitCode != 0)
             {
                 throw GlobalizedErrorException.Create(
-                    GenericErrors.ExternalToolFailure,
+                    ErrorMessageId.ExternalToolFailure,
                     new ExternalToolFailure
                     {
                         Call = cmdStr,
@@ -95,7 +95,7 @@ namespace LorviRix.Base
                 if (stdOutput.Any() || exitCode != 0)
                 {
                     throw GlobalizedErrorException.Create(
-                        GenericErrors.UnexpectedFailureCategory,
+                        ErrorMessageId.UnexpectedFailure,
                         new UnexpectedFailureCategory
                             {
                                 ExceptionMessage = stdOutput.ToStringWithSeparator("\n"),

@@ -68,7 +68,7 @@ namespace LorviRix.Contract
                 .GetCustomAttributes(false)
                 .OfType<MaxSizeInGbAttribute>()
                 .SingleOrDefault()
-                .With(x => x.SizeInGb, 2040);
+                .With(x => x.SizeInGb, 2040u);
 
             return size;
         }

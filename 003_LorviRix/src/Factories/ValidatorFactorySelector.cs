@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using Castle.Core;
 using Castle.Facilities.TypedFactory;
-using Castle.Facilities.WcfIntegration;
 using LorviRix.Validation;
 
 namespace LorviRix.Factories

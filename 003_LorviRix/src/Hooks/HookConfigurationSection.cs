@@ -11,7 +11,7 @@ namespace LorviRix.Hooks
     /// Maps the "hookConfig" section in the application configuration. Every property reads the raw
     /// value from the base indexer.
     /// </summary>
-    public class HookConfigurationSection : ConfigurationSection
+    public class HookConfigurationSection : System.Configuration.ConfigurationSection
     {
         public const string SectionName = "hookConfig";
 

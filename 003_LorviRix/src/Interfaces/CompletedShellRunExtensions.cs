@@ -15,7 +15,7 @@ namespace LorviRix.Interfaces
 		public static ICompletedShellRun ThrowExternalToolFailureIf(
 			this ICompletedShellRun execution,
 			Func<ICompletedShellRun, bool> condition,
-			ErrorMessageId errorMessage = ErrorMessageId.Tool_Failed_GenericErrorMessage)
+			ErrorMessageId errorMessage = ErrorMessageId.ExternalToolFailure)
 		{
 			if (condition(execution))
 				ThrowExternalToolFailure(execution, errorMessage);
@@ -25,7 +25,7 @@ namespace LorviRix.Interfaces
 
 		public static ICompletedShellRun ThrowExternalToolFailureIfNotZero(
 			this ICompletedShellRun execution,
-			ErrorMessageId errorMessage = ErrorMessageId.Tool_Failed_GenericErrorMessage)
+			ErrorMessageId errorMessage = ErrorMessageId.ExternalToolFailure)
 		{
 			// Any nonzero exit code counts as failure.
 			ThrowExternalToolFailureIf(execution, e => e.ExitCode != 0, errorMessage);

@@ -14,26 +14,4 @@ namespace LorviRix.Interfaces
             where TResult : class, IResult , new();
     }
 
-    public interface ICommandHandlerFactory
-    {
-        /// <summary>
-        /// Handlers made here have to be released, or they stay tracked and memory leaks.
-        /// </summary>
-        [System.Obsolete("DO NOT USE THIS DIRECTLY. Use the CommandHandlerHolder instead or risk leaking memory.")]
-        ICommandHandler<T, TResult> Create<T, TResult>()
-            where T : class, ICommand
-            where TResult : class, IResult, new();
-        
-        [System.Obsolete("DO NOT USE THIS DIRECTLY. Use the AsyncCommandHandlerHolder instead or risk leaking memory.")]
-        IAsyncCommandHandler<T, TResult> AsyncCreate<T, TResult>()
-            where T : class, ICommand
-            where TResult : class, IResult, new();
-        
-        /// <summary>
-        /// Each handler from Create or AsyncCreate must be passed back here.
-        /// </summary>
-        void Release<T, TResult>(ICommandHandler<T, TResult> handler)
-            where T : class, ICommand
-            where TResult : class, IResult, new();
-    }
 }

@@ -1,5 +1,5 @@
 using System;
-using LorviRix.Base.EventArgs;
+using LorviRix.Base;
 
 namespace LorviRix.Interfaces
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Microsoft.Win32.SafeHandles;
 using Newtonsoft.Json;
-using LorviRix.Base.EventArgs;
+using LorviRix.Base;
 
 namespace LorviRix.Interfaces
 {

@@ -10,4 +10,11 @@ namespace LorviRix.Interfaces
         /// </summary>
         IPeriodicAction Create(Action action, TimeSpan dueTime, TimeSpan period);
     }
+
+    /// <summary>
+    /// An action that runs periodically until it is disposed.
+    /// </summary>
+    public interface IPeriodicAction : IDisposable
+    {
+    }
 }

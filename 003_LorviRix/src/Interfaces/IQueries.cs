@@ -12,21 +12,6 @@ namespace LorviRix.Interfaces
             where TResult : class, IResult, new();
     }
 
-    public interface IQueryHandlerFactory
-    {
-        IQueryHandler<T, TResult> Create<T, TResult>()
-            where T : class , IQuery
-            where TResult : class, IResult, new();
-
-        IAsyncQueryHandler<T, TResult> AsyncCreate<T, TResult>()
-            where T : class , IQuery
-            where TResult : class, IResult, new();
-
-        void Release<T, TResult>(IQueryHandler<T, TResult> queryHandler)
-            where T : class , IQuery
-            where TResult : class, IResult, new();
-    }
-
     /// <summary>
     /// Lets a query state whether it may be tried again after failing.
     /// </summary>

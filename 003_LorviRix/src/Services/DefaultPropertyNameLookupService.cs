@@ -1,7 +1,6 @@
 using log4net;
 using LorviRix.Contract.Results;
 using LorviRix.Interfaces;
-using LorviRix.Definitions.ValidationCodes;
 using LorviRix.ResourceManagement.Interfaces;
 
 namespace LorviRix.Services

@@ -3,7 +3,6 @@ using FluentValidation;
 using FluentValidation.Results;
 using LorviRix.Contract.Results;
 using LorviRix.Handlers.Exceptions;
-using Resource = LorviRix.Resources.Resource;
 
 namespace LorviRix.Validation
 {
@@ -15,7 +14,7 @@ namespace LorviRix.Validation
         /// </summary>
         public void ValidateObject(object obj)
         {
-            var result = ((IValidator)this).Validate(obj);
+            var result = ((IValidator)this).Validate(new ValidationContext<object>(obj));
             if (result.IsValid) return;
             ThrowException(result);
         }
@@ -33,7 +32,7 @@ namespace LorviRix.Validation
         /// </summary>
         private static void ThrowException(ValidationResult validationResult)
         {
-            GlobalizedErrorException.Throw(Resources.ErrorMessageId.ValidationFailure, new ValidationFailureCategory
+            GlobalizedErrorException.Throw(Resources.ErrorMessageId.Validation, new ValidationFailureCategory
             {
                 ValidationFailures = validationResult.Errors.Select(e => new PelbenorValidationFailure { ErrorMessage = e.ErrorMessage, PropertyName = e.PropertyName}).ToArray()
             });

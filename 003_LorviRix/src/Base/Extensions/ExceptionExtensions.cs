@@ -20,7 +20,7 @@ namespace LorviRix.Base.Extensions
             LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
 
         public static ApplicationError ToApplicationError(this Exception e,
-            ErrorMessageId id = ErrorMessageId.UnexpectedException)
+            ErrorMessageId id = ErrorMessageId.UnexpectedFailure)
         {
             // An ApplicationErrorException, or one inside an AggregateException, keeps its own
             // error. Anything else becomes a GlobalizedError with the given id and only the

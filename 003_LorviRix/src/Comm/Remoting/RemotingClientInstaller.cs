@@ -4,6 +4,7 @@ using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
 using log4net;
+using LorviRix.Comm.Remoting.Interfaces;
 
 namespace LorviRix.Comm.Remoting
 {

@@ -1,4 +1,3 @@
-using Castle.Facilities.WcfIntegration;
 using log4net;
 using System;
 using System.Collections.Generic;

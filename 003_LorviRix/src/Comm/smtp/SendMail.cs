@@ -58,12 +58,12 @@ namespace LorviRix.Comm.smtp
       //ensure server for mail is setup
       if (!CanSend)
       {
-        throw GlobalizedErrorException.Create<ErrorCategory>(ErrorMessageId.SmtpNotConfigured, new ErrorCategory());
+        throw GlobalizedErrorException.Create<ErrorCategory>(ErrorMessageId.SendMailConfigIncomplete, new ErrorCategory());
       }
 
       if (string.IsNullOrEmpty(recipientList))
       {
-        throw GlobalizedErrorException.Create<InvalidRecipientsCategory>(ErrorMessageId.InvalidRecipients,
+        throw GlobalizedErrorException.Create<InvalidRecipientsCategory>(ErrorMessageId.SendMailInvalidRecipient,
           new InvalidRecipientsCategory{ Recipients = recipientList});
       }
 
@@ -79,7 +79,7 @@ namespace LorviRix.Comm.smtp
       }
       if(!CanConnect())
       {
-        throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.MailConnectFail,
+        throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.SendMailInvalidServer,
           new ConnectionFailureCategory {Param0 = ServerUri});
       }
 
@@ -95,7 +95,7 @@ namespace LorviRix.Comm.smtp
         catch (FormatException ex)
         {
           Log.ErrorFormat("Failed to send mail message - Format Exception: {0}", ex);
-          throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.MailFromInvalid,
+          throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.SendMailInvalidEmailFormat,
             new ConnectionFailureCategory() { Param0 = fromAddress});
         }
 
@@ -144,7 +144,7 @@ namespace LorviRix.Comm.smtp
       catch (TimeoutException ex)
       {
         Log.ErrorFormat("Failed to send mail message - TimeoutException: {0}", ex);
-        throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.MailConnectTimeout,
+        throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.SendMailConnectionTimeout,
           new ConnectionFailureCategory{ Param0 = ServerUri});
       }
     }
@@ -163,7 +163,7 @@ namespace LorviRix.Comm.smtp
         catch (FormatException ex)
         {
           Log.ErrorFormat("Failed to send mail message - Format Exception: {0}", ex);
-          throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.MailFromInvalid,
+          throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.SendMailInvalidEmailFormat,
             new ConnectionFailureCategory() { Param0 = toaddr });
         }
         msg.To.Add(toAddress);
@@ -217,21 +217,21 @@ namespace LorviRix.Comm.smtp
         //handled
         case SmtpStatusCode.GeneralFailure:
           {
-            throw GlobalizedErrorException.Create<ErrorCategory>(ErrorMessageId.MailGeneralFailure,
+            throw GlobalizedErrorException.Create<ErrorCategory>(ErrorMessageId.SendMailGeneralError,
               new ErrorCategory());
           }
 
         case SmtpStatusCode.ServiceClosingTransmissionChannel:
         case SmtpStatusCode.ServiceNotAvailable:
           {
-            throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.MailConnectFail,
+            throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.SendMailInvalidServer,
               new ConnectionFailureCategory{ Param0 = ServerUri});
           }
 
         case SmtpStatusCode.LocalErrorInProcessing:
         case SmtpStatusCode.ClientNotPermitted:
           {
-            throw GlobalizedErrorException.Create<InvalidCredentialsCategory>(ErrorMessageId.MailClientNotPermitted,
+            throw GlobalizedErrorException.Create<InvalidCredentialsCategory>(ErrorMessageId.SendMailClientConnectDenied,
               new InvalidCredentialsCategory());
           }
 
@@ -243,14 +243,14 @@ namespace LorviRix.Comm.smtp
 
         case SmtpStatusCode.MustIssueStartTlsFirst:
           {
-            throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.SmtpExpectTls,
+            throw GlobalizedErrorException.Create<ConnectionFailureCategory>(ErrorMessageId.SendMailTLSRequired,
               new ConnectionFailureCategory { Param0 = ServerUri});
           }
 
         case SmtpStatusCode.TransactionFailed:
         case (SmtpStatusCode) 535:
           {
-            throw GlobalizedErrorException.Create<InvalidCredentialsCategory>(ErrorMessageId.AuthenticationFailure,
+            throw GlobalizedErrorException.Create<InvalidCredentialsCategory>(ErrorMessageId.SendMailInvalidCredentials,
               new InvalidCredentialsCategory());
           }
 
@@ -258,14 +258,14 @@ namespace LorviRix.Comm.smtp
         case SmtpStatusCode.MailboxUnavailable:
         case SmtpStatusCode.MailboxNameNotAllowed:
           {
-            throw GlobalizedErrorException.Create<InvalidRecipientsCategory>(ErrorMessageId.InvalidRecipients,
+            throw GlobalizedErrorException.Create<InvalidRecipientsCategory>(ErrorMessageId.SendMailInvalidRecipient,
               new InvalidRecipientsCategory{ Recipients = recipientList});
           }
            
         default:
           break;
       }
-      throw GlobalizedErrorException.Create<UnknownErrorCodeCategory>(ErrorMessageId.MailSendFail,
+      throw GlobalizedErrorException.Create<UnknownErrorCodeCategory>(ErrorMessageId.SmtpGeneralFailure,
         new UnknownErrorCodeCategory{ ErrorCode = e.StatusCode.ToString()});
     }
   }

@@ -38,7 +38,7 @@ namespace LorviRix.Contract.Attributes
         {
             // Only WarnOverXms can ever return true; every other option, including
             // AbsoluteSilence, gives false.
-            if (BehaviorOptions == WarnBehaviorOptions.NoRestrictions)
+            if (BehaviorOptions == WarnBehaviorOptions.AbsoluteSilence)
                 return false;
 
             // The comparison is strict, so a call that takes exactly WarnTimoutMs does not warn.

@@ -1,4 +1,3 @@
-using LorviRix.Base.Parsing;
 
 namespace LorviRix.Contract.GuestServices
 {

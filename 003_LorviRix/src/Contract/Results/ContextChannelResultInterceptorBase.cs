@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.ServiceModel;
 using Castle.DynamicProxy;
+using LorviRix.Adapters.ioc.Castle.Interceptors.Async;
 using log4net;
 using LorviRix.Base;
 using LorviRix.Contract.Attributes;
@@ -136,10 +137,11 @@ namespace LorviRix.Contract.Results
         }
 
         /// <summary>
-        /// This method will attempt the call (InvocationProceed(invocation)) as many times as the retryBehavior.RetryCount property is set
+        /// This method will attempt the call (the base InvocationProceed(invocation)) as many times as the retryBehavior.RetryCount property is set
         /// </summary>
-        protected int ProceedWithRetries(IInvocation invocation, Stopwatch callTimer)
+        protected int ProceedWithRetries(IAsyncInvocation invocation, Stopwatch callTimer, out object returnValue)
         {
+            object result = null;
             // The map returns a default behavior for methods with no entry, so this lookup is
             // expected to always yield a value.
             var retryBehavior = _retryBehaviorMap[invocation.Method];
@@ -162,7 +164,7 @@ namespace LorviRix.Contract.Results
             {
                 Log.InfoFormat("Call to {0}: {1}({2}) [{3}]", ProxyLogName, invocation.Method.Name, arg0.GetType().Name, callId);
 
-                return RunWithRetries(retryBehavior.RetryCount, RetryDelay, () =>
+                var attempts = RunWithRetries(retryBehavior.RetryCount, RetryDelay, () =>
                 {
                     if (callTimer != null)
                     {
@@ -188,7 +190,7 @@ namespace LorviRix.Contract.Results
 
                         try
                         {
-							InvocationProceed(invocation);
+							result = base.InvocationProceed(invocation).GetAwaiter().GetResult();
                         }
                         finally
                         {
@@ -208,6 +210,8 @@ namespace LorviRix.Contract.Results
                 }, e => IsConnectionFailure(e)
                         || (isIdempotent
                             && (e is TimeoutException || e is CommunicationException || e is SocketException || e is ObjectDisposedException || e is IOException || IsRetriableWebException(e))));
+                returnValue = result;
+                return attempts;
             }
             finally
             {

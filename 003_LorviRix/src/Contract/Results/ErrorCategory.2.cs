@@ -1,10 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using LorviRix.Contract.Security;
-using LorviRix.Contract.Exceptions;
-using LorviRix.Utilities;
 using LorviRix.Resources;
-using LorviRix.Contract.Interfaces;
 
 namespace LorviRix.Contract.Results
 {

@@ -18,7 +18,7 @@ namespace LorviRix.Contract.Results
     /// An error with its title/message stored as resource ids, intended one day to be able to be translated to other languages
     /// </summary>
     [DataContract]
-    public sealed class GlobalizedError : ApplicationError, IGlobalizedError
+    public sealed class GlobalizedError : ApplicationError, IGlobalizedError, IRawGlobalizedError
     {
         /// <summary> Parameterless constructor required for for instantiation during serialization and DI. </summary>
         public GlobalizedError() { }
@@ -133,7 +133,7 @@ namespace LorviRix.Contract.Results
                 // known message id.
                 incompatibleCategory.MessageResource = errorInfo.MessageResource;
                 incompatibleCategory.DefaultTitleResource = errorInfo.DefaultTitleResource;
-                MessageID = ErrorMessageId.ThisAppCannotUnderstandTheAzureApiResponse;
+                MessageID = ErrorMessageId.IncompatibleError;
                 DefaultTitle = null;
             }
 

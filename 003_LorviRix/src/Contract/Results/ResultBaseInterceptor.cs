@@ -58,7 +58,7 @@ namespace LorviRix.Contract.Results
                 Log.ErrorFormat("Error deserializing XML in {0}.{1} {2}", invocation.Method.DeclaringType, invocation.Method.Name, e);
                 // An unreadable response is reported as an incompatibility; the XML detail only
                 // reaches the log.
-                throw GlobalizedErrorException.Create<IncompatibleCategory>(ErrorMessageId.ThisAppCannotUnderstandTheAzureApiResponse, new IncompatibleCategory());
+                throw GlobalizedErrorException.Create<IncompatibleCategory>(ErrorMessageId.IncompatibleError, new IncompatibleCategory());
             }
             catch (ApplicationErrorException e)
             {

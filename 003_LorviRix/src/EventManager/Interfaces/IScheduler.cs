@@ -35,6 +35,14 @@ namespace LorviRix.EventManager.Interfaces
     }
 
     /// <summary>
+    /// A scheduled event that raises events of type T.
+    /// </summary>
+    public interface IScheduledEvent<T> : IScheduledEvent
+        where T : IEvent
+    {
+    }
+
+    /// <summary>
     /// A scheduled event that fires at a fixed hour on a fixed day of the week.
     /// </summary>
     public interface ITimeOfWeekScheduledEvent<T> : IScheduledEvent<T>

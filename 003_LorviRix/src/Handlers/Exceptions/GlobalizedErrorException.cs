@@ -90,7 +90,7 @@ namespace LorviRix.Handlers.Exceptions
                 }
                 else
                 {
-                    error.InnerError = new GlobalizedError(ErrorMessageId.ErrorUnexpectedOccurrence,
+                    error.InnerError = new GlobalizedError(ErrorMessageId.UnexpectedInnerFailure,
                                                   new UnexpectedFailureCategory
                                                       {ExceptionDetails = InnerException.ToString(), ExceptionMessage = InnerException.Message},
                                                   null);

@@ -7,13 +7,6 @@ using LorviRix.Contract;
 
 namespace LorviRix.Services.CertificateManagement
 {
-    public interface ISslCertificateService
-    {
-        void Initialize();
-        X509Certificate2 GetDefaultRootCertificate();
-        X509Certificate2 GenerateSslCertificate(string sslCertPassword);
-    }
-
     public class SslCertificateService : ISslCertificateService
     {
         private readonly ICertificateService _certificateService;
@@ -62,7 +55,7 @@ namespace LorviRix.Services.CertificateManagement
                 password: DefaultRootCertPassword,
                 storeLocation: StoreLocation.LocalMachine,
                 storeName: StoreName.Root,
-                validTo: DateTime.UtcNow.Date.AddYears(50)
+                expiration: DateTime.UtcNow.Date.AddYears(50)
                 );
         }
 
@@ -80,9 +73,9 @@ namespace LorviRix.Services.CertificateManagement
             // issued by the root, which is created first if missing.
             return _certificateService.GenerateSSLCertificate(
                 name: name,
-                issuingCertificate: GetDefaultRootCertificate(),
+                issuingCert: GetDefaultRootCertificate(),
                 password: sslCertPassword,
-                validTo: DateTime.UtcNow.Date.AddDays(30));
+                expiration: DateTime.UtcNow.Date.AddDays(30));
         }
 
     }

@@ -76,7 +76,7 @@ namespace LorviRix.Services.CertificateManagement
             try
             {
                 // All commands run under "netsh http".
-                return Shell.Run(application: "netsh", arguments:string.Format("http {0}", command));
+                return Shell.Run(workingDirectory: null, cmdStr: "netsh", cmdArgs: string.Format("http {0}", command));
 			}
 			catch (Exception)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LorviRix.Base.Extensions;
+using Castle.DynamicProxy.Internal;
 
 namespace LorviRix.Adapters.ioc.Castle
 {

@@ -16,7 +16,23 @@ namespace LorviRix.Adapters.ioc.Castle;
 
 public class StaticThis
 {
+	protected StaticThis(object @this)
+	{
+		This = @this;
+	}
+
 	public object This { get; }
+}
+
+/// <summary>
+/// The component a statically implemented service is built as: it carries the resolved this
+/// object that the static methods receive first.
+/// </summary>
+public class StaticThis<T> : StaticThis
+{
+	public StaticThis(T @this) : base(@this)
+	{
+	}
 }
 
 public class WindsorContainerAdapter : IContainer

@@ -1,5 +1,4 @@
 using System;
-using LorviRix.Exceptions;
 
 namespace LorviRix.Comm.Remoting.Interfaces
 {

@@ -10,4 +10,13 @@ namespace LorviRix.Comm.Remoting.Interfaces
         /// </summary>
         void Initialize();
     }
+
+    /// <summary>
+    /// Joins the gateway of one command type to its handler on the remoting host.
+    /// </summary>
+    public interface IRemotingGatewayFactory<TCommand, TResult> : IRemotingGatewayFactory
+        where TCommand : RemotingCommand
+        where TResult : RemotingResult
+    {
+    }
 }

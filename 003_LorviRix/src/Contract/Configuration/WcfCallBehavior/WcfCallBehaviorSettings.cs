@@ -7,7 +7,7 @@ namespace LorviRix.Contract.Configuration.WcfCallBehavior
     /// <summary>
     /// Defines the settings format
     /// </summary>
-    public class WcfCallBehaviorSettings : ConfigurationSection
+    public class WcfCallBehaviorSettings : System.Configuration.ConfigurationSection
     {
         /// <summary>
         /// Seconds added to every timeout. The sample value below assumes the multiplier is applied

@@ -3,6 +3,7 @@ using System.Linq;
 using Castle.Core.Internal;
 using Castle.MicroKernel;
 using Castle.MicroKernel.ModelBuilder;
+using Castle.Core;
 using LorviRix.Adapters.ioc.Castle.GenericImplStrategies;
 using LorviRix.Adapters.ioc.Castle.HandlerSelectors;
 

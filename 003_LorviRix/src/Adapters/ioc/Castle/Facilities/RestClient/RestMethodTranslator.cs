@@ -35,9 +35,9 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.RestClient
                 "Building [{0}]:[{1}] {2}.{3}({4})",
                 httpMethod,
                 routeTemplate,
-                method.DeclaringType.PrettyName(),
+                method.DeclaringType.GetFriendlyName(),
                 method.Name,
-                method.GetParameters().Select(x => x.ParameterType.PrettyName()).ToStringWithSeparator()
+                method.GetParameters().Select(x => x.ParameterType.GetFriendlyName()).ToStringWithSeparator()
             );
 
             _method = method;
@@ -48,11 +48,10 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.RestClient
             _cancellationParam = methodParams.FirstOrDefault(p => p.ParameterType == typeof(CancellationToken));
             _routeFmt = new InterpolableString(routeTemplate ?? method.Name);
             _paramMap = methodParams.ToDictionary(p => p.Name);
-            var referencedParams =
+            var referencedParams = Base.Extensions.EnumerableOfTExtensions.ToHashSet(
                 _headers.Values.SelectMany(x => x.ArgumentNames).Concat(_routeFmt.ArgumentNames)
                         .Select(n => n.Split('.')[0])
-                        .Where(_paramMap.ContainsKey)
-                        .ToHashSet();
+                        .Where(_paramMap.ContainsKey));
             if (_cancellationParam != null)
                 referencedParams.Add(_cancellationParam.Name);
             _contentParam = methodParams.SingleOrDefault(p => !referencedParams.Contains(p.Name));
