@@ -17,6 +17,10 @@ namespace Obrotro.AppLayering.Agent.Service.Installers {
         protected override IDispatchMessageFormatter GetReplyDispatchFormatter(OperationDescription operationDescription, ServiceEndpoint endpoint) {
             return new NewtonsoftJsonDispatchFormatter(operationDescription, false);
         }
+
+        protected override void AddServerErrorHandlers(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher) {
+            endpointDispatcher.ChannelDispatcher.ErrorHandlers.Add(new NewtonsoftJsonErrorHandler());
+        }
     }
 
     /// <summary>

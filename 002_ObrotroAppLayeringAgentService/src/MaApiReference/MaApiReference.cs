@@ -130,4 +130,86 @@ namespace Obrotro.AppLayering.Agent.Service.MaApiReference
             return (RalreliaAgentInfrastructureSettings)MemberwiseClone();
         }
     }
+
+    [Serializable]
+    [GeneratedCode("wsdl", "4.0.30319.17929")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.appliance.example/")]
+    public class LoginCommand
+    {
+        public string LoginName;
+        public string Password;
+    }
+
+    [Serializable]
+    [GeneratedCode("wsdl", "4.0.30319.17929")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.appliance.example/")]
+    public class LogoutResult : ResultBase
+    {
+    }
+
+    [Serializable]
+    [GeneratedCode("wsdl", "4.0.30319.17929")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.appliance.example/")]
+    public class IsAuthenticatedResult : LoginResult
+    {
+    }
+
+    [Serializable]
+    [GeneratedCode("wsdl", "4.0.30319.17929")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.appliance.example/")]
+    public class UserName
+    {
+        public string First;
+        public string Last;
+    }
+
+    [Serializable]
+    [GeneratedCode("wsdl", "4.0.30319.17929")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.appliance.example/")]
+    public class NameValuePair
+    {
+        public string Name;
+        public string Value;
+    }
+
+    [Serializable]
+    [GeneratedCode("wsdl", "4.0.30319.17929")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.appliance.example/")]
+    public class CreateInfrastructureCommand
+    {
+        public InfrastructureSettings Settings;
+        public string Comment;
+    }
+
+    [Serializable]
+    [GeneratedCode("wsdl", "4.0.30319.17929")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.appliance.example/")]
+    public class UpdateInfrastructureCommand
+    {
+        public InfrastructureSettings Settings;
+        public string Comment;
+    }
+
+    [Serializable]
+    [GeneratedCode("wsdl", "4.0.30319.17929")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://www.appliance.example/")]
+    public class VmWareInfrastructureSettings : InfrastructureSettings
+    {
+    }
 }

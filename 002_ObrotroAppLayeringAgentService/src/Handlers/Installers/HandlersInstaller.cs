@@ -14,9 +14,16 @@ namespace Obrotro.AppLayering.Agent.Service.Handlers.Installers
 
     using LorviRix;
     using LorviRix.Handlers.Interfaces;
+    using LorviRix.Handlers;
     using LorviRix.Interfaces;
+    using LorviRix.ResourceManagement;
+    using LorviRix.ResourceManagement.Interfaces;
+    using LorviRix.Resources;
 
     using Obrotro.AppLayering.Agent.Service.Interceptors;
+    using Obrotro.AppLayering.Agent.Service.Services;
+
+    using ResourceManager = System.Resources.ResourceManager;
 
     public class HandlersInstaller : IWindsorInstaller
     {
@@ -48,7 +55,11 @@ namespace Obrotro.AppLayering.Agent.Service.Handlers.Installers
                     Component.For<IQueryDispatcher>()
                              .ImplementedBy<QueryDispatcher>()
                              .Interceptors(InterceptorReference.ForType<DispatcherInterceptor>())
-                             .Anywhere.LifeStyle.Singleton);
+                             .Anywhere.LifeStyle.Singleton,
+                    Component.For<ISystemErrorTranslator>().ImplementedBy<SystemErrorTranslator>(),
+                    Component.For<IErrorMessageBuilder>().ImplementedBy<ErrorMessageBuilder>()
+                             .DependsOn(Dependency.OnValue<ResourceManager>(ErrorMessageStrings.ResourceManager)),
+                    Component.For<IHandlerHelper>().ImplementedBy<HandlerHelper>().LifeStyle.Singleton);
 
                 // Every IHandler in this assembly is transient, so each resolve through the
                 // factories yields a new handler. Each one is exposed under the interfaces it
