@@ -370,10 +370,12 @@ namespace Obrotro.AppLayering.Agent.Service
             Verb(Description = "Used to list all the Enterprise Layer Managers that the Agent has registered with")]
             public static void List()
             {
-                DI.Resolve<IAgentSettingsService>().GetRegisteredELMs().ForEach(e =>
+                var elms = DI.Resolve<IAgentSettingsService>().GetRegisteredELMs().ToList();
+                System.Console.WriteLine(ResourceHelper.GetString("ListElmRegisteredElms"), elms.Count);
+                elms.ForEach(e =>
                 {
                     string status = e.Value.UpdateInfrastuctureFailed ? "Failing" : "Succeeded";
-                    System.Console.WriteLine(ResourceHelper.GetString("ListElmRegisteredElms"), e.Key,
+                    System.Console.WriteLine("{0} {1} {2}", e.Key,
                         e.Value.Address, status);
                 });
             }
@@ -398,7 +400,7 @@ namespace Obrotro.AppLayering.Agent.Service
                         else if (elmAddress == elmInfo.Address)
                         {
                             DI.Resolve<IAgentSettingsService>().RemoveCredentials(e.Key);
-                            System.Console.WriteLine(ResourceHelper.GetString("ElmRegistrationRemoved"), elmAddress);
+                            System.Console.WriteLine(ResourceHelper.GetString("ElmRegistrationRemoved"), elmAddress, string.Empty);
                         }
                     });
             }
@@ -598,13 +600,13 @@ namespace Obrotro.AppLayering.Agent.Service
                 {
                     System.Console.WriteLine(ResourceHelper.FormatString(ResourceHelper.GetString("CredentialsHelperRemoveBegin"), guid));
                     DI.Resolve<IElmRegistrationService>().DeleteCredentials(gUid);
-                    System.Console.WriteLine(ResourceHelper.GetString("CredentialsHelperRemoveSuccess"));
+                    System.Console.WriteLine(ResourceHelper.GetString("CredentialsHelperRemoveSuccess"), guid);
                 }
                 else
                 {
                     System.Console.WriteLine(ResourceHelper.FormatString(ResourceHelper.GetString("CredentialsHelperCreateBegin"), guid, pwd ));
                     DI.Resolve<IElmRegistrationService>().CreateUpdateCredentials(gUid, pwd);
-                    System.Console.WriteLine(ResourceHelper.GetString("CredentialsHelperCreateSuccess"));
+                    System.Console.WriteLine(ResourceHelper.GetString("CredentialsHelperCreateSuccess"), guid);
                 }
             }
         }

@@ -1,0 +1,101 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Agent.Tests
+{
+    /// <summary>
+    /// Runs the built agent as a child process on a registry of its own (MONO_REGISTRY_PATH, set
+    /// for this test process too before it first touches the registry).
+    /// </summary>
+    public static class Agent
+    {
+        public static readonly string RegistryPath = Path.Combine(Path.GetTempPath(), "agent-tests-" + Guid.NewGuid().ToString("N"));
+
+        public static readonly string Exe = Path.Combine(RepositoryRoot(), "002_ObrotroAppLayeringAgentService", "bin", "Debug", "Obrotro.AppLayering.Agent.Service.exe");
+
+        public static string LogFile => Exe + ".log";
+
+        static Agent()
+        {
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", RegistryPath);
+        }
+
+        public static void Init()
+        {
+        }
+
+        /// <summary> Runs a verb to its end; returns the exit code and what it printed. </summary>
+        public static (int ExitCode, string Output) Run(params string[] args)
+        {
+            using (var process = Start("mono", Exe, args))
+            {
+                var output = process.StandardOutput.ReadToEndAsync();
+                var error = process.StandardError.ReadToEndAsync();
+                if (!process.WaitForExit(60000))
+                    process.Kill();
+                return (process.ExitCode, output.Result + error.Result);
+            }
+        }
+
+        /// <summary> The agent started as a console host; dispose to stop it. </summary>
+        public static Process StartHost()
+        {
+            var process = Start("mono", Exe, "start");
+            var line = process.StandardOutput.ReadLine();
+            if (line == null || !line.StartsWith("Hosting"))
+                throw new InvalidOperationException("The agent did not start: " + line + process.StandardError.ReadToEnd());
+            return process;
+        }
+
+        public static Process Start(string file, string first, params string[] args)
+        {
+            var info = new ProcessStartInfo(file, string.Join(" ", new[] { first }.Concat(args).Select(a => "\"" + a + "\"")))
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                WorkingDirectory = Path.GetDirectoryName(Exe)
+            };
+            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = RegistryPath;
+            return Process.Start(info);
+        }
+
+        public static void Stop(Process host)
+        {
+            if (!host.HasExited)
+                host.Kill();
+            host.WaitForExit();
+            host.Dispose();
+        }
+
+        /// <summary> Sets a value of the agent's settings key, as an administrator would. </summary>
+        public static void SetSetting(string name, object value)
+        {
+            using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(Obrotro.AppLayering.Agent.Contract.Constants.SettingsRegistryKeyPath))
+                key.SetValue(name, value);
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static string RepositoryRoot()
+        {
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Agent.slnx")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+}
