@@ -7,15 +7,22 @@ using LorviRix.Interfaces;
 namespace LorviRix.Services.Win32Registry
 {
     /// <summary>
-    /// IRegKey over an open Microsoft.Win32.RegistryKey; disposing closes the key.
+    /// IRegKey over an open Microsoft.Win32.RegistryKey; disposing closes the key. Mono shares one
+    /// handle among the open keys of a path and closing any of them invalidates the others, so a
+    /// key is closed only when it is the last one open on its path (it is flushed otherwise).
     /// </summary>
     public class RegKey : IRegKey
     {
+        private static readonly Dictionary<string, int> OpenKeys = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+
         private readonly RegistryKey _key;
+        private bool _disposed;
 
         public RegKey(RegistryKey key)
         {
             _key = key;
+            lock (OpenKeys)
+                OpenKeys[key.Name] = OpenKeys.TryGetValue(key.Name, out var open) ? open + 1 : 1;
         }
 
         public string Name => _key.Name;
@@ -95,6 +102,20 @@ namespace LorviRix.Services.Win32Registry
 
         public void Dispose()
         {
+            lock (OpenKeys)
+            {
+                if (_disposed)
+                    return;
+                _disposed = true;
+                var open = OpenKeys[_key.Name] - 1;
+                if (open > 0)
+                {
+                    OpenKeys[_key.Name] = open;
+                    _key.Flush();
+                    return;
+                }
+                OpenKeys.Remove(_key.Name);
+            }
             _key.Dispose();
         }
 
