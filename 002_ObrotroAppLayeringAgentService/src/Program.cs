@@ -309,7 +309,7 @@ namespace Obrotro.AppLayering.Agent.Service
                 }
                 catch (System.Exception ex)
                 {
-                    System.Console.WriteLine(ResourceHelper.GetString("MaRegisterError_1"));
+                    System.Console.WriteLine(ResourceHelper.GetString("MaRegisterError_1"), ex.Message);
                     if (!string.IsNullOrEmpty(errorFile))
                     {
                         // Need to do something extra here b/c we're running silent install... Didn't have a file
@@ -341,7 +341,7 @@ namespace Obrotro.AppLayering.Agent.Service
                 // Prompt for password
                 try
                 {
-                    string password = RetrievePassword();
+                    string password = RetrievePassword(user);
 
                     System.Console.WriteLine(ResourceHelper.FormatString(ResourceHelper.GetString("MaConnectStatus_1"), elmAddress));
 
@@ -355,11 +355,11 @@ namespace Obrotro.AppLayering.Agent.Service
                     DI.Resolve<IElmRegistrationService>().RegisterWithElm(elmAddress, securePort, true,
                         user, password, ignoreCertErrors, comment);
 
-                    System.Console.WriteLine(ResourceHelper.GetString("MaRegisterSuccess"));
+                    System.Console.WriteLine(ResourceHelper.GetString("MaRegisterSuccess"), elmAddress);
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
-                    System.Console.WriteLine(ResourceHelper.GetString("MaRegisterError_1"));
+                    System.Console.WriteLine(ResourceHelper.GetString("MaRegisterError_1"), ex.Message);
                     throw; // Let it fly
                 }
             }
@@ -552,9 +552,9 @@ namespace Obrotro.AppLayering.Agent.Service
             }
             #endregion
 
-            private static string RetrievePassword()
+            private static string RetrievePassword(string user)
             {
-                System.Console.Write(ResourceHelper.GetString("MaPasswordPrompt"));
+                System.Console.Write(ResourceHelper.GetString("MaPasswordPrompt"), user);
 
                 // Build the password string by reading one char at a time.
                 StringBuilder sb = new StringBuilder();

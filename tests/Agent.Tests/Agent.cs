@@ -20,6 +20,19 @@ namespace Agent.Tests
 
         public static string LogFile => Exe + ".log";
 
+        public static readonly string ElmStandIn = Path.Combine(RepositoryRoot(), "stubs", "ElmStandIn", "bin", "Debug", "ElmStandIn.exe");
+
+        /// <summary> The ELM stand-in on a free port with the account admin / elm-password. </summary>
+        public static (Process Process, int Port) StartElm()
+        {
+            var port = FreePort();
+            var process = Start("mono", ElmStandIn, port.ToString(), "admin", "elm-password");
+            var line = process.StandardOutput.ReadLine();
+            if (line == null || !line.StartsWith("ELM stand-in"))
+                throw new InvalidOperationException("The ELM stand-in did not start: " + line + process.StandardError.ReadToEnd());
+            return (process, port);
+        }
+
         static Agent()
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", RegistryPath);

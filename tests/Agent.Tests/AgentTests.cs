@@ -55,7 +55,10 @@ namespace Agent.Tests
                          "sleep 1; xdotool search --name AgentTest windowfocus --sync key Return; wait $!";
             using (var process = Agent.Start("xvfb-run", "-a", "sh", "-c", script))
             {
-                Assert.True(process.WaitForExit(60000));
+                var exited = process.WaitForExit(60000);
+                if (!exited)
+                    System.Diagnostics.Process.Start("pkill", "-f AgentTest").WaitForExit();
+                Assert.True(exited);
                 Assert.Equal(0, process.ExitCode);
             }
         }

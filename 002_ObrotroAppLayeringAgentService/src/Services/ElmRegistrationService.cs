@@ -134,7 +134,7 @@ namespace Obrotro.AppLayering.Agent.Service.Services
 
                     try
                     {
-                        using (var holder = new ElmWebClientServiceHolder(_clientFactory, $"{info.Address}:{info.Port}", null, null, info.UseSSL))
+                        using (var holder = new ElmWebClientServiceHolder(_clientFactory, $"{info.Address}:{info.Port}", string.Empty, string.Empty, info.UseSSL))
                         {
                             UpdateInfrastructure(holder.ClientService.Api, elm.Key, true, comment);
                         }

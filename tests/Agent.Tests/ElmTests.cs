@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.ServiceModel;
+using LorviRix.Contract.Commands.Interfaces;
+using Obrotro.AppLayering.Agent.Contract.Commands;
+using Obrotro.AppLayering.Agent.Contract.Interfaces;
+using Xunit;
+
+namespace Agent.Tests
+{
+    /// <summary> Registration with the ELM stand-in, from the verbs and over SOAP. </summary>
+    public class ElmTests
+    {
+        public ElmTests()
+        {
+            Agent.Init();
+        }
+
+        [Fact]
+        public void RegisterWithElmListAndRemove()
+        {
+            var (elm, port) = Agent.StartElm();
+            try
+            {
+                var errorFile = Path.GetTempFileName();
+                File.Delete(errorFile);
+                var refused = Agent.Run("registerwithelm", "-elmAddress:127.0.0.1", "-securePort:" + port, "-user:admin", "-password:wrong", "-errorFile:" + errorFile, "-ignoreCertErrors:true");
+                Assert.Equal(1, refused.ExitCode);
+                Assert.Contains("Invalid user name or password", File.ReadAllText(errorFile));
+
+                Assert.Equal(0, Agent.Run("registerwithelm", "-elmAddress:127.0.0.1", "-securePort:" + port, "-user:admin", "-password:elm-password", "-errorFile:" + errorFile, "-ignoreCertErrors:true").ExitCode);
+                Assert.Contains("CreateInfrastructure: agent", elm.StandardOutput.ReadLine());
+                Assert.Contains("127.0.0.1 Succeeded", Agent.Run("list").Output);
+
+                Assert.Contains("Successfully removed 127.0.0.1", Agent.Run("remove", "-elmAddress:127.0.0.1").Output);
+                Assert.DoesNotContain("127.0.0.1 Succeeded", Agent.Run("list").Output);
+            }
+            finally
+            {
+                Agent.Stop(elm);
+            }
+        }
+
+        [Fact]
+        public void RegisterAsksForThePasswordAtItsPrompt()
+        {
+            var (elm, port) = Agent.StartElm();
+            try
+            {
+                var command = $"mono '{Agent.Exe}' register -elmAddress:127.0.0.1 -securePort:{port} -user:admin -ignoreCertErrors:true";
+                using (var register = Agent.Start("script", "-qec", command, "/dev/null"))
+                {
+                    var prompt = new StringBuilder();
+                    while (!prompt.ToString().Contains("): ") && register.StandardOutput.Peek() >= 0)
+                        prompt.Append((char)register.StandardOutput.Read());
+                    register.StandardInput.Write("elm-password\r");
+                    register.StandardInput.Flush();
+                    var output = prompt + register.StandardOutput.ReadToEnd();
+                    register.WaitForExit();
+
+                    Assert.Contains("Password for admin", output);
+                    Assert.Contains("Successfully registered to management appliance 127.0.0.1", output);
+                }
+                Agent.Run("remove", "-elmAddress:127.0.0.1");
+            }
+            finally
+            {
+                Agent.Stop(elm);
+            }
+        }
+
+        [Fact]
+        public void ManagementApplianceOperationsOverSoap()
+        {
+            var (elm, elmPort) = Agent.StartElm();
+            var port = Agent.FreePort();
+            Agent.SetSetting("BindingType", "WebHttpBinding");
+            Agent.SetSetting("ListeningPort", port);
+            var user = Guid.NewGuid().ToString();
+            Agent.Run("creds", "-guid:" + user, "-pwd:elm-call");
+            var host = Agent.StartHost();
+            try
+            {
+                var agent = new ChannelFactory<IHyperVAgentService>(new BasicHttpBinding(), $"http://localhost:{port}/Agent.svc").CreateChannel();
+
+                Assert.Null(agent.RegisterManagementAppliance(Authenticated(new RegisterManagementApplianceCommand { Address = "127.0.0.1:" + elmPort, Username = "admin", Password = "elm-password" }, user)).Error);
+                Assert.Contains("CreateInfrastructure: agent", elm.StandardOutput.ReadLine());
+
+                var update = agent.UpdateMAInfo(Authenticated(new UpdateMAInfoCommand { Address = "127.0.0.1", RequestCredentialUpdate = true }, user));
+                Assert.Null(update.Error);
+                Assert.Equal(agent.GetAgentId(Authenticated(new GetAgentIdCommand(), user)).AgentID, update.AgentID);
+                Assert.Contains("UpdateInfrastructure: agent", elm.StandardOutput.ReadLine());
+
+                Assert.Null(agent.UnregisterManagementAppliance(Authenticated(new UnregisterManagementApplianceCommand { Address = "127.0.0.1" }, user)).Error);
+                Assert.DoesNotContain("127.0.0.1", Agent.Run("list").Output);
+            }
+            finally
+            {
+                Agent.Stop(host);
+                Agent.Stop(elm);
+            }
+        }
+
+        private static T Authenticated<T>(T command, string user) where T : IAuthenticatedCommandBase
+        {
+            command.Username = user;
+            command.Passcode = "elm-call";
+            return command;
+        }
+    }
+}
