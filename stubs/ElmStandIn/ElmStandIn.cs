@@ -20,6 +20,7 @@ using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.Crypto.Operators;
 using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
+using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.X509;
 
@@ -174,7 +175,16 @@ namespace ElmStandIn
             var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "httplistener");
             Directory.CreateDirectory(folder);
             File.WriteAllBytes(Path.Combine(folder, port + ".cer"), certificate.GetEncoded());
-            var blob = ((RSACryptoServiceProvider)DotNetUtilities.ToRSA((RsaPrivateCrtKeyParameters)pair.Private)).ExportCspBlob(true);
+            // The key goes through PKCS#12 into an X509Certificate2, whose provider exports it whole.
+            var store = new Pkcs12StoreBuilder().Build();
+            store.SetKeyEntry("elm", new AsymmetricKeyEntry(pair.Private), new[] { new X509CertificateEntry(certificate) });
+            byte[] pfx;
+            using (var buffer = new MemoryStream())
+            {
+                store.Save(buffer, new char[0], new SecureRandom());
+                pfx = buffer.ToArray();
+            }
+            var blob = ((RSACryptoServiceProvider)new System.Security.Cryptography.X509Certificates.X509Certificate2(pfx, "", System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable).PrivateKey).ExportCspBlob(true);
             using (var pvk = new BinaryWriter(File.Create(Path.Combine(folder, port + ".pvk"))))
             {
                 foreach (var field in new uint[] { 0xb0b5f11e, 0, 1, 0, 0, (uint)blob.Length })
