@@ -16,6 +16,11 @@ namespace Agent.Tests
     {
         public static readonly string RegistryPath = Path.Combine(Path.GetTempPath(), "agent-tests-" + Guid.NewGuid().ToString("N"));
 
+        /// <summary> The configuration folder of the children, where the https port bindings go. </summary>
+        public static readonly string ConfigPath = Path.Combine(RegistryPath, "config");
+
+        private static readonly string Netsh = Path.Combine(RepositoryRoot(), "stubs", "Netsh");
+
         public static readonly string Exe = Path.Combine(RepositoryRoot(), "002_ObrotroAppLayeringAgentService", "bin", "Debug", "Obrotro.AppLayering.Agent.Service.exe");
 
         public static string LogFile => Exe + ".log";
@@ -76,6 +81,8 @@ namespace Agent.Tests
                 WorkingDirectory = Path.GetDirectoryName(Exe)
             };
             info.EnvironmentVariables["MONO_REGISTRY_PATH"] = RegistryPath;
+            info.EnvironmentVariables["XDG_CONFIG_HOME"] = ConfigPath;
+            info.EnvironmentVariables["PATH"] = Netsh + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH");
             return Process.Start(info);
         }
 

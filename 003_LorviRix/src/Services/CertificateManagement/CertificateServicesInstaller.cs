@@ -7,7 +7,8 @@ using Castle.Windsor;
 namespace LorviRix.Services.CertificateManagement
 {
     /// <summary>
-    /// The port and certificate store services, each made through its typed factory.
+    /// The port and certificate store services, each made through its typed factory, and the
+    /// certificate service.
     /// </summary>
     public class CertificateServicesInstaller : IWindsorInstaller
     {
@@ -22,7 +23,8 @@ namespace LorviRix.Services.CertificateManagement
                 Component.For<IPortServiceFactory>().AsFactory(),
                 Component.For<IPortService>().ImplementedBy<WindowsPortService>().LifeStyle.Transient,
                 Component.For<ICertStoreFactory>().AsFactory(),
-                Component.For<ICertStore>().ImplementedBy<CertStore>().LifeStyle.Transient);
+                Component.For<ICertStore>().ImplementedBy<CertStore>().LifeStyle.Transient,
+                Component.For<ICertificateService>().ImplementedBy<CertificateService>());
         }
     }
 }

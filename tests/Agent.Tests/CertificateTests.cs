@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Net;
+using Castle.Windsor;
+using LorviRix.Contract.Commands.Interfaces;
+using Obrotro.AppLayering.Agent.Contract.Commands;
+using Obrotro.AppLayering.Agent.Contract.Factories;
+using Obrotro.AppLayering.Agent.Contract.Installers;
+using Xunit;
+
+namespace Agent.Tests
+{
+    /// <summary> addcert and delcert, and the agent on an https binding. </summary>
+    public class CertificateTests
+    {
+        public CertificateTests()
+        {
+            Agent.Init();
+        }
+
+        private static string Binding(int port) => Path.Combine(Agent.ConfigPath, ".mono", "httplistener", port + ".cer");
+
+        [Fact]
+        public void AddCertBindsThePortAndTheAgentAnswersOverHttps()
+        {
+            var port = Agent.FreePort();
+            Assert.Equal(0, Agent.Run("addcert", "-port:" + port).ExitCode);
+            Assert.True(File.Exists(Binding(port)));
+            var bound = File.ReadAllBytes(Binding(port));
+            Assert.Equal(0, Agent.Run("addcert", "-port:" + port).ExitCode);
+            Assert.Equal(bound, File.ReadAllBytes(Binding(port)));
+
+            Agent.SetSetting("BindingType", "WebHttpsBinding");
+            Agent.SetSetting("ListeningPort", port);
+            var user = Guid.NewGuid().ToString();
+            Agent.Run("creds", "-guid:" + user, "-pwd:tls-pass");
+            var host = Agent.StartHost();
+            var validation = ServicePointManager.ServerCertificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
+            try
+            {
+                using (var client = new WebClient())
+                {
+                    client.Headers[HttpRequestHeader.ContentType] = "application/json";
+                    Assert.Contains("\"Version\":\"1.0.0.0\"", client.UploadString($"https://localhost:{port}/json/GetVersion", $"{{\"Username\":\"{user}\",\"Passcode\":\"tls-pass\"}}"));
+                }
+
+                var container = new WindsorContainer();
+                container.Install(new AgentClientInstaller());
+                var factory = new Factory(container);
+                var agent = factory.Create("localhost", port, user, "tls-pass");
+                Assert.Equal("1.0.0.0", agent.GetVersion(new GetVersionCommand()).Version);
+                factory.Release(agent);
+            }
+            finally
+            {
+                ServicePointManager.ServerCertificateValidationCallback = validation;
+                Agent.Stop(host);
+                Agent.Run("delcert", "-port:" + port);
+            }
+        }
+
+        [Fact]
+        public void DelCertUnbindsThePortAndRemovesTheCertificates()
+        {
+            var port = Agent.FreePort();
+            Assert.Equal(0, Agent.Run("addcert", "-port:" + port).ExitCode);
+
+            Assert.Equal(0, Agent.Run("delcert", "-port:" + port).ExitCode);
+
+            Assert.False(File.Exists(Binding(port)));
+            Assert.Null(new LorviRix.Services.CertificateManagement.CertificateService().FindCertificate("RalreliaAgent", System.Security.Cryptography.X509Certificates.StoreLocation.LocalMachine, System.Security.Cryptography.X509Certificates.StoreName.My));
+            Assert.Null(new LorviRix.Services.CertificateManagement.CertificateService().FindCertificate("Ralrelia Agent Temporary Authority", System.Security.Cryptography.X509Certificates.StoreLocation.LocalMachine, System.Security.Cryptography.X509Certificates.StoreName.Root));
+        }
+
+        /// <summary> The caller's side of the client factory: it is handed the agent's address. </summary>
+        private class Factory : BaseHypervAgentServiceFactory
+        {
+            public Factory(IWindsorContainer container) : base(container)
+            {
+            }
+
+            protected override HypervAgentCreateArgs GetServerAndPortFromCloudControllerId(long cloudControllerId) => throw new NotSupportedException();
+            protected override HypervAgentCreateArgs GetServerAndPortFromVmId(string vmId) => throw new NotSupportedException();
+            protected override HypervAgentCreateArgs GetServerAndPortForHostingAgent() => throw new NotSupportedException();
+        }
+    }
+}
