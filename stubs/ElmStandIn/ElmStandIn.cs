@@ -3,7 +3,9 @@
 // https with a self-signed certificate of its own and answers the five SOAP calls the agent makes
 // (Login, Logout, QueryManagementApplianceDetails, CreateInfrastructure, UpdateInfrastructure)
 // from what it is sent: one configured account logs in, a wrong password gets a SOAP fault, and
-// the infrastructure entries are kept in memory and printed as they change.
+// the infrastructure entries are kept in memory and printed as they change. It also takes the
+// agent's diagnostics upload (a POST to /upload) into its uploads folder, also over plain http on
+// the next port, because Mono's HttpClient checks certificates whatever the agent asks.
 //
 // Usage: mono ElmStandIn.exe <port> <user> <password>
 using System;
@@ -53,8 +55,9 @@ namespace ElmStandIn
 
             var listener = new HttpListener();
             listener.Prefixes.Add($"https://127.0.0.1:{port}/");
+            listener.Prefixes.Add($"http://127.0.0.1:{port + 1}/");
             listener.Start();
-            Console.WriteLine($"ELM stand-in {UniqueId} listening on https://127.0.0.1:{port}/");
+            Console.WriteLine($"ELM stand-in {UniqueId} listening on https://127.0.0.1:{port}/ (uploads also on http://127.0.0.1:{port + 1}/upload)");
             while (true)
             {
                 var context = listener.GetContext();
@@ -73,6 +76,12 @@ namespace ElmStandIn
 
         private static void Answer(HttpListenerContext context)
         {
+            if (context.Request.Url.AbsolutePath == "/upload")
+            {
+                Upload(context);
+                return;
+            }
+
             var request = XDocument.Load(context.Request.InputStream);
             var call = request.Root.Element(Soap + "Body").Elements().First();
             var token = context.Request.Headers["RALRELIA_TOKEN"];
@@ -123,6 +132,36 @@ namespace ElmStandIn
             }
 
             Reply(context, 200, new XElement(Api + call.Name.LocalName + "Response", result));
+        }
+
+        /// <summary>
+        /// Takes a diagnostics upload (a multipart POST to /upload) and keeps the file in the
+        /// uploads folder beside the stand-in.
+        /// </summary>
+        private static void Upload(HttpListenerContext context)
+        {
+            byte[] body;
+            using (var buffer = new MemoryStream())
+            {
+                context.Request.InputStream.CopyTo(buffer);
+                body = buffer.ToArray();
+            }
+            var text = Encoding.GetEncoding("ISO-8859-1").GetString(body);
+            var boundary = "--" + context.Request.ContentType.Split(new[] { "boundary=" }, StringSplitOptions.None)[1].Trim('"');
+            var part = text.Split(new[] { boundary }, StringSplitOptions.None).First(p => p.Contains("filename="));
+            var name = Path.GetFileName(part.Split(new[] { "filename=" }, StringSplitOptions.None)[1].Split(';', '\r')[0].Trim('"'));
+            var start = part.IndexOf("\r\n\r\n", StringComparison.Ordinal) + 4;
+            var content = part.Substring(start, part.Length - start - 2);
+
+            var folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "uploads");
+            Directory.CreateDirectory(folder);
+            var path = Path.Combine(folder, name);
+            File.WriteAllBytes(path, Encoding.GetEncoding("ISO-8859-1").GetBytes(content));
+            Console.WriteLine($"Upload: {path} (token {context.Request.Headers["Token"]})");
+            var reply = Encoding.UTF8.GetBytes("uploaded");
+            context.Response.StatusCode = 200;
+            context.Response.OutputStream.Write(reply, 0, reply.Length);
+            context.Response.Close();
         }
 
         private static bool Authorized(HttpListenerContext context, string token)
