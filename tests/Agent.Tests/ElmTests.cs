@@ -49,19 +49,32 @@ namespace Agent.Tests
             var (elm, port) = Agent.StartElm();
             try
             {
-                var command = $"mono '{Agent.Exe}' register -elmAddress:127.0.0.1 -securePort:{port} -user:admin -ignoreCertErrors:true";
+                var command = $"env TERM=xterm mono '{Agent.Exe}' register -elmAddress:127.0.0.1 -securePort:{port} -user:admin -ignoreCertErrors:true";
                 using (var register = Agent.Start("script", "-qec", command, "/dev/null"))
                 {
-                    var prompt = new StringBuilder();
-                    while (!prompt.ToString().Contains("): ") && register.StandardOutput.Peek() >= 0)
-                        prompt.Append((char)register.StandardOutput.Read());
+                    // The terminal is read in the background; the password is typed once the
+                    // prompt is up and the console has settled (its cursor query answered).
+                    var output = new StringBuilder();
+                    var reader = System.Threading.Tasks.Task.Run(() =>
+                    {
+                        int c;
+                        while ((c = register.StandardOutput.Read()) >= 0)
+                            lock (output) output.Append((char)c);
+                    });
+                    string Seen() { lock (output) return output.ToString(); }
+                    for (var i = 0; i < 100 && !Seen().Contains("): "); i++)
+                        System.Threading.Thread.Sleep(100);
+                    System.Threading.Thread.Sleep(500);
+                    if (Seen().Contains("\u001b[6n"))
+                        register.StandardInput.Write("\u001b[1;1R");
+                    System.Threading.Thread.Sleep(1500);
                     register.StandardInput.Write("elm-password\r");
                     register.StandardInput.Flush();
-                    var output = prompt + register.StandardOutput.ReadToEnd();
-                    register.WaitForExit();
+                    register.WaitForExit(30000);
+                    reader.Wait(5000);
 
-                    Assert.Contains("Password for admin", output);
-                    Assert.Contains("Successfully registered to management appliance 127.0.0.1", output);
+                    Assert.Contains("Password for admin", Seen());
+                    Assert.Contains("Successfully registered to management appliance 127.0.0.1", Seen());
                 }
                 Agent.Run("remove", "-elmAddress:127.0.0.1");
             }
