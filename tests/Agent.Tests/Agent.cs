@@ -94,11 +94,14 @@ namespace Agent.Tests
             host.Dispose();
         }
 
-        /// <summary> Sets a value of the agent's settings key, as an administrator would. </summary>
-        public static void SetSetting(string name, object value)
+        /// <summary> Sets the agent's binding and port, as an administrator would. </summary>
+        public static void Configure(string bindingType, int port)
         {
             using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(Obrotro.AppLayering.Agent.Contract.Constants.SettingsRegistryKeyPath))
-                key.SetValue(name, value);
+            {
+                key.SetValue("BindingType", bindingType);
+                key.SetValue("ListeningPort", port);
+            }
         }
 
         public static int FreePort()

@@ -67,8 +67,7 @@ namespace Agent.Tests
         public void ConsoleHostAnswersGetVersionOverSoapAndJsonForAStoredCredentialOnly()
         {
             var port = Agent.FreePort();
-            Agent.SetSetting("BindingType", "WebHttpBinding");
-            Agent.SetSetting("ListeningPort", port);
+            Agent.Configure("WebHttpBinding", port);
             var user = Guid.NewGuid().ToString();
             Assert.Equal(0, Agent.Run("creds", "-guid:" + user, "-pwd:good-passcode").ExitCode);
 

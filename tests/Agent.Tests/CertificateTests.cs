@@ -30,8 +30,7 @@ namespace Agent.Tests
             Assert.Equal(0, Agent.Run("addcert", "-port:" + port).ExitCode);
             Assert.Equal(bound, File.ReadAllBytes(Binding(port)));
 
-            Agent.SetSetting("BindingType", "WebHttpsBinding");
-            Agent.SetSetting("ListeningPort", port);
+            Agent.Configure("WebHttpsBinding", port);
             var user = Guid.NewGuid().ToString();
             Agent.Run("creds", "-guid:" + user, "-pwd:tls-pass");
             var host = Agent.StartHost();

@@ -83,8 +83,7 @@ namespace Agent.Tests
         private static void WithAgent(Action<IHyperVAgentService> use)
         {
             var port = Agent.FreePort();
-            Agent.SetSetting("BindingType", "WebHttpBinding");
-            Agent.SetSetting("ListeningPort", port);
+            Agent.Configure("WebHttpBinding", port);
             Agent.Run("creds", "-guid:" + User, "-pwd:diag-pass");
             var host = Agent.StartHost();
             try

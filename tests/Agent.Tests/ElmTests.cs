@@ -89,8 +89,7 @@ namespace Agent.Tests
         {
             var (elm, elmPort) = Agent.StartElm();
             var port = Agent.FreePort();
-            Agent.SetSetting("BindingType", "WebHttpBinding");
-            Agent.SetSetting("ListeningPort", port);
+            Agent.Configure("WebHttpBinding", port);
             var user = Guid.NewGuid().ToString();
             Agent.Run("creds", "-guid:" + user, "-pwd:elm-call");
             var host = Agent.StartHost();

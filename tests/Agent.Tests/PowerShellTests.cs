@@ -21,8 +21,7 @@ namespace Agent.Tests
         public void SessionLifeCycleOverJson()
         {
             var port = Agent.FreePort();
-            Agent.SetSetting("BindingType", "WebHttpBinding");
-            Agent.SetSetting("ListeningPort", port);
+            Agent.Configure("WebHttpBinding", port);
             var user = Guid.NewGuid().ToString();
             Agent.Run("creds", "-guid:" + user, "-pwd:ps-pass");
             var auth = $"\"Username\":\"{user}\",\"Passcode\":\"ps-pass\"";
