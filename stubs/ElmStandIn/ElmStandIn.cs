@@ -16,15 +16,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Linq;
-using Org.BouncyCastle.Asn1.X509;
-using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.Crypto.Operators;
-using Org.BouncyCastle.Crypto.Parameters;
-using Org.BouncyCastle.Math;
-using Org.BouncyCastle.Pkcs;
-using Org.BouncyCastle.Security;
-using Org.BouncyCastle.X509;
+using LorviRix.Services.CertificateManagement;
 
 namespace ElmStandIn
 {
@@ -193,37 +185,17 @@ namespace ElmStandIn
         private static string XmlDate(DateTime date) => date.ToString("yyyy-MM-ddTHH:mm:ssZ");
 
         /// <summary>
-        /// A self-signed certificate for 127.0.0.1, written where Mono's HttpListener reads the
-        /// certificate of an https port: PORT.cer and PORT.pvk under .mono/httplistener.
+        /// A self-signed certificate for 127.0.0.1 (made by the agent's own certificate service),
+        /// written where Mono's HttpListener reads the certificate of an https port: PORT.cer and
+        /// PORT.pvk under .mono/httplistener.
         /// </summary>
         private static void WriteCertificate(int port)
         {
-            var keys = new RsaKeyPairGenerator();
-            keys.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
-            var pair = keys.GenerateKeyPair();
-            var name = new X509Name("CN=127.0.0.1");
-            var generator = new X509V3CertificateGenerator();
-            generator.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
-            generator.SetIssuerDN(name);
-            generator.SetSubjectDN(name);
-            generator.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-            generator.SetNotAfter(DateTime.UtcNow.AddYears(1));
-            generator.SetPublicKey(pair.Public);
-            var certificate = generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", pair.Private));
-
+            var certificate = new CertificateService().GenerateSSLCertificate("127.0.0.1", null, "elm-stand-in");
             var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "httplistener");
             Directory.CreateDirectory(folder);
-            File.WriteAllBytes(Path.Combine(folder, port + ".cer"), certificate.GetEncoded());
-            // The key goes through PKCS#12 into an X509Certificate2, whose provider exports it whole.
-            var store = new Pkcs12StoreBuilder().Build();
-            store.SetKeyEntry("elm", new AsymmetricKeyEntry(pair.Private), new[] { new X509CertificateEntry(certificate) });
-            byte[] pfx;
-            using (var buffer = new MemoryStream())
-            {
-                store.Save(buffer, new char[0], new SecureRandom());
-                pfx = buffer.ToArray();
-            }
-            var blob = ((RSACryptoServiceProvider)new System.Security.Cryptography.X509Certificates.X509Certificate2(pfx, "", System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable).PrivateKey).ExportCspBlob(true);
+            File.WriteAllBytes(Path.Combine(folder, port + ".cer"), certificate.RawData);
+            var blob = ((RSACryptoServiceProvider)certificate.PrivateKey).ExportCspBlob(true);
             using (var pvk = new BinaryWriter(File.Create(Path.Combine(folder, port + ".pvk"))))
             {
                 foreach (var field in new uint[] { 0xb0b5f11e, 0, 1, 0, 0, (uint)blob.Length })
