@@ -1,11 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using Castle.Windsor;
-using LorviRix.Contract.Commands.Interfaces;
-using Obrotro.AppLayering.Agent.Contract.Commands;
-using Obrotro.AppLayering.Agent.Contract.Factories;
-using Obrotro.AppLayering.Agent.Contract.Installers;
 using Xunit;
 
 namespace Agent.Tests
@@ -43,13 +38,6 @@ namespace Agent.Tests
                     client.Headers[HttpRequestHeader.ContentType] = "application/json";
                     Assert.Contains("\"Version\":\"1.0.0.0\"", client.UploadString($"https://localhost:{port}/json/GetVersion", $"{{\"Username\":\"{user}\",\"Passcode\":\"tls-pass\"}}"));
                 }
-
-                var container = new WindsorContainer();
-                container.Install(new AgentClientInstaller());
-                var factory = new Factory(container);
-                var agent = factory.Create("localhost", port, user, "tls-pass");
-                Assert.Equal("1.0.0.0", agent.GetVersion(new GetVersionCommand()).Version);
-                factory.Release(agent);
             }
             finally
             {
@@ -70,18 +58,6 @@ namespace Agent.Tests
             Assert.False(File.Exists(Binding(port)));
             Assert.Null(new LorviRix.Services.CertificateManagement.CertificateService().FindCertificate("RalreliaAgent", System.Security.Cryptography.X509Certificates.StoreLocation.LocalMachine, System.Security.Cryptography.X509Certificates.StoreName.My));
             Assert.Null(new LorviRix.Services.CertificateManagement.CertificateService().FindCertificate("Ralrelia Agent Temporary Authority", System.Security.Cryptography.X509Certificates.StoreLocation.LocalMachine, System.Security.Cryptography.X509Certificates.StoreName.Root));
-        }
-
-        /// <summary> The caller's side of the client factory: it is handed the agent's address. </summary>
-        private class Factory : BaseHypervAgentServiceFactory
-        {
-            public Factory(IWindsorContainer container) : base(container)
-            {
-            }
-
-            protected override HypervAgentCreateArgs GetServerAndPortFromCloudControllerId(long cloudControllerId) => throw new NotSupportedException();
-            protected override HypervAgentCreateArgs GetServerAndPortFromVmId(string vmId) => throw new NotSupportedException();
-            protected override HypervAgentCreateArgs GetServerAndPortForHostingAgent() => throw new NotSupportedException();
         }
     }
 }

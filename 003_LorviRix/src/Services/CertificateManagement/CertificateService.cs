@@ -8,6 +8,7 @@ using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Utilities;
 using Org.BouncyCastle.Pkcs;
@@ -106,7 +107,21 @@ namespace LorviRix.Services.CertificateManagement
         {
             var generator = new RsaKeyPairGenerator();
             generator.Init(new KeyGenerationParameters(new SecureRandom(), KeyStrength));
-            return generator.GenerateKeyPair();
+            // Mono's TLS server cannot load a key whose private parts are shorter than their full
+            // width (they reach it with a leading zero byte), so such a key is made again.
+            AsymmetricCipherKeyPair keys;
+            do
+            {
+                keys = generator.GenerateKeyPair();
+            } while (!IsFullWidth((RsaPrivateCrtKeyParameters)keys.Private));
+            return keys;
+        }
+
+        private static bool IsFullWidth(RsaPrivateCrtKeyParameters key)
+        {
+            int Bytes(BigInteger value) => (value.BitLength + 7) / 8;
+            var half = Bytes(key.Modulus) / 2;
+            return Bytes(key.Exponent) == Bytes(key.Modulus) && Bytes(key.DP) == half && Bytes(key.DQ) == half && Bytes(key.QInv) == half;
         }
 
         private static X509V3CertificateGenerator CreateGenerator(string issuer, string subject, AsymmetricKeyParameter publicKey, DateTime expiration)
