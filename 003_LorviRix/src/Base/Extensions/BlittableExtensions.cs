@@ -1,3 +1,5 @@
+using System.IO;
+
 namespace LorviRix.Base.Extensions
 {
     public static class BlittableExtensions
@@ -20,6 +22,20 @@ namespace LorviRix.Base.Extensions
             }
 
             return value;
+        }
+
+        /// <summary>
+        /// Writes the value's bytes as they lie in memory, sizeof(T) of them.
+        /// </summary>
+        public static unsafe void WriteBinaryStruct<T>(this Stream stream, T value) where T : unmanaged
+        {
+            var bytes = new byte[sizeof(T)];
+            fixed (byte* pointer = bytes)
+            {
+                *(T*)pointer = value;
+            }
+
+            stream.Write(bytes, 0, bytes.Length);
         }
     }
 }
