@@ -94,6 +94,30 @@ namespace Agent.Tests
             host.Dispose();
         }
 
+        /// <summary>
+        /// Runs body against the agent started over https on a port that addcert bound, with the
+        /// credential user / password; any certificate is accepted meanwhile, and the port is
+        /// unbound at the end.
+        /// </summary>
+        public static void WithHttpsAgent(int port, string user, string password, Action body)
+        {
+            Configure("WebHttpsBinding", port);
+            Run("creds", "-guid:" + user, "-pwd:" + password);
+            var host = StartHost();
+            var validation = ServicePointManager.ServerCertificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
+            try
+            {
+                body();
+            }
+            finally
+            {
+                ServicePointManager.ServerCertificateValidationCallback = validation;
+                Stop(host);
+                Run("delcert", "-port:" + port);
+            }
+        }
+
         /// <summary> Sets the agent's binding and port, as an administrator would. </summary>
         public static void Configure(string bindingType, int port)
         {

@@ -25,26 +25,15 @@ namespace Agent.Tests
             Assert.Equal(0, Agent.Run("addcert", "-port:" + port).ExitCode);
             Assert.Equal(bound, File.ReadAllBytes(Binding(port)));
 
-            Agent.Configure("WebHttpsBinding", port);
             var user = Guid.NewGuid().ToString();
-            Agent.Run("creds", "-guid:" + user, "-pwd:tls-pass");
-            var host = Agent.StartHost();
-            var validation = ServicePointManager.ServerCertificateValidationCallback;
-            ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
-            try
+            Agent.WithHttpsAgent(port, user, "tls-pass", () =>
             {
                 using (var client = new WebClient())
                 {
                     client.Headers[HttpRequestHeader.ContentType] = "application/json";
                     Assert.Contains("\"Version\":\"1.0.0.0\"", client.UploadString($"https://localhost:{port}/json/GetVersion", $"{{\"Username\":\"{user}\",\"Passcode\":\"tls-pass\"}}"));
                 }
-            }
-            finally
-            {
-                ServicePointManager.ServerCertificateValidationCallback = validation;
-                Agent.Stop(host);
-                Agent.Run("delcert", "-port:" + port);
-            }
+            });
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using Castle.Windsor;
 using LorviRix.Contract.Results;
 using LorviRix.Handlers.Exceptions;
@@ -30,13 +29,8 @@ namespace Agent.Tests
         {
             var port = Agent.FreePort();
             Assert.Equal(0, Agent.Run("addcert", "-port:" + port).ExitCode);
-            Agent.Configure("WebHttpsBinding", port);
             var user = Guid.NewGuid().ToString();
-            Agent.Run("creds", "-guid:" + user, "-pwd:client-pass");
-            var host = Agent.StartHost();
-            var validation = ServicePointManager.ServerCertificateValidationCallback;
-            ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
-            try
+            Agent.WithHttpsAgent(port, user, "client-pass", () =>
             {
                 using (var holder = new HypervAgentHolder(_factory, "localhost", port, user, "client-pass"))
                 {
@@ -49,13 +43,7 @@ namespace Agent.Tests
                     var refused = Assert.ThrowsAny<ApplicationErrorException>(() => holder.Agent.GetVersion(new GetVersionCommand()));
                     Assert.IsType<AgentAuthenticationCategory>(refused.GetCategoryData());
                 }
-            }
-            finally
-            {
-                ServicePointManager.ServerCertificateValidationCallback = validation;
-                Agent.Stop(host);
-                Agent.Run("delcert", "-port:" + port);
-            }
+            });
         }
 
         [Fact]
