@@ -20,6 +20,7 @@ namespace LorviRix.Adapters.ioc.Castle.Contributors
             foreach (var contrParam in model.Constructors.SelectMany(c => c.Constructor.GetParameters())
                                 .Select(p => new { p, attr = p.GetCustomAttribute<UseAppSettingAttribute>() })
                                 .Where(a => a.attr != null)
+                                .GroupBy(a => a.p.Name).Select(g => g.First())
                                 .Select(a => new {
                                     a.p,
                                     settingName = a.attr.Name,
