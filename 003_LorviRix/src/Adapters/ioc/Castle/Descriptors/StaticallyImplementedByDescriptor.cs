@@ -51,9 +51,11 @@ namespace LorviRix.Adapters.ioc.Castle.Descriptors
             var bareType = _thisType == null 
                 ? typeof(StaticMethodInterceptor) 
                 : typeof(StaticMethodWithThisInterceptor);
-            // The name leaves out the this type, so descriptors with the same static type and
-            // interceptor kind share one registration and its first arguments.
-            var concreteName = $@"{bareType.FullName}<{_staticType.FullName}>";
+            // The name holds the static type and any this type, so descriptors with the same
+            // types and interceptor kind share one registration and its first arguments.
+            var concreteName = _thisType == null
+                ? $@"{bareType.FullName}<{_staticType.FullName}>"
+                : $@"{bareType.FullName}<{_staticType.FullName},{_thisType.FullName}>";
 
             // The container rejects a second component under the same name, so it is registered
             // only once.
