@@ -34,8 +34,8 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.DuckTyping
 				return;
 			}
 
-			// Only parameters flagged as in are unwrapped.
-			foreach (var param in method.GetParameters().Where(p => p.IsIn))
+			// Every parameter except out parameters is unwrapped.
+			foreach (var param in method.GetParameters().Where(p => !p.IsOut))
 				invocation.Arguments[param.Position] = Unwrap(param.ParameterType, invocation.Arguments[param.Position]);
 
 			try
