@@ -25,7 +25,7 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.DuckTyping
 			invocation.ReturnValue = Wrap(invocation.Method.ReturnType, invocation.ReturnValue);
 
 			foreach (var param in invocation.Method.GetParameters().Where(p => p.IsOut))
-				invocation.Arguments[param.Position] = Wrap(param.ParameterType, invocation.Arguments[param.Position]);
+				invocation.Arguments[param.Position] = Wrap(param.ParameterType.IsByRef ? param.ParameterType.GetElementType() : param.ParameterType, invocation.Arguments[param.Position]);
 		}
 
 		/// <summary>
