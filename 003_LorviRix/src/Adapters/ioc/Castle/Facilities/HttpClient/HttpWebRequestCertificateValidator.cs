@@ -1,7 +1,7 @@
 using System;
-using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Security;
+using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
 using LorviRix.Interfaces;
 
@@ -11,7 +11,7 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.HttpClient
     {
         private readonly IContextService<ICertificateValidator> _certValidator;
         private readonly IWebRequestFactory _requestFactory;
-        private readonly ConcurrentDictionary<object, ICertificateValidator> _requestValidators = new ConcurrentDictionary<object, ICertificateValidator>();
+        private readonly ConditionalWeakTable<object, ICertificateValidator> _requestValidators = new ConditionalWeakTable<object, ICertificateValidator>();
 
         public HttpWebRequestCertificateValidator(IContextService<ICertificateValidator> certValidator, IWebRequestFactory requestFactory)
         {
@@ -22,7 +22,7 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.HttpClient
         public bool? Validate(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
             ICertificateValidator certificateValidator;
-            return _requestValidators.TryRemove(sender, out certificateValidator) 
+            return _requestValidators.TryGetValue(sender, out certificateValidator) && _requestValidators.Remove(sender)
                 ? certificateValidator.Validate(cert, chain, sslPolicyErrors)
                 : (bool?) null;
         }
@@ -35,7 +35,7 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.HttpClient
             var validator = _certValidator.Current;
             if (validator != null)
             {
-                _requestValidators.TryAdd(request, validator);
+                _requestValidators.Add(request, validator);
             }
             return request;
         }
