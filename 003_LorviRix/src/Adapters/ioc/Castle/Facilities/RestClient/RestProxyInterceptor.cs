@@ -98,8 +98,9 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.RestClient
 
                 using (var newRequest = new HttpRequestMessage(HttpMethod.Get, newLocation))
                 {
-                    foreach (var header in request.Headers)
-                        newRequest.Headers.Add(header.Key, header.Value);
+                    if (IsSameHost(request, newLocation))
+                        foreach (var header in request.Headers)
+                            newRequest.Headers.Add(header.Key, header.Value);
 
                     return await FollowLocation(newRequest, ct).ConfigureAwait(false);
                 }
@@ -109,6 +110,15 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.RestClient
                 response?.Dispose();
                 throw;
             }
+        }
+
+        private bool IsSameHost(HttpRequestMessage request, Uri location)
+        {
+            if (!location.IsAbsoluteUri)
+                return true;
+            var origin = request.RequestUri != null && request.RequestUri.IsAbsoluteUri ? request.RequestUri : _baseUri;
+            return origin != null && origin.IsAbsoluteUri &&
+                   Uri.Compare(location, origin, UriComponents.SchemeAndServer, UriFormat.SafeUnescaped, StringComparison.OrdinalIgnoreCase) == 0;
         }
 
         private void ApplyContext(HttpRequestMessage request)
