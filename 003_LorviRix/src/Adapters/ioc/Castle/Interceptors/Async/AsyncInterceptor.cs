@@ -25,9 +25,8 @@ namespace LorviRix.Adapters.ioc.Castle.Interceptors.Async
 			}
 			else
 			{
-				// The runtime type of a returned value is preferred, as it may be more specific
-				// than the declared return type.
-				var returnType = invocation.ReturnValue?.GetType() ?? invocation.Method.ReturnType;
+				// The declared return type is used, as that is the type the caller expects.
+				var returnType = invocation.GetConcreteMethod().ReturnType;
 				if (returnType.IsGenericType)
 				{
 					// Converts the Task<object> back to the Task<T> the caller expects, e.g.
@@ -100,8 +99,8 @@ namespace LorviRix.Adapters.ioc.Castle.Interceptors.Async
 				}
 				else
 				{
-					// A null ReturnValue falls back to the declared return type.
-					var returnType = _invocation.ReturnValue?.GetType() ?? _invocation.Method.ReturnType;
+					// The declared return type gives the Task<T> the returned task is assignable to.
+					var returnType = _invocation.GetConcreteMethod().ReturnType;
 					if (returnType.IsGenericType)
 					{
 						// Every Task<T> is normalised to Task<object>, so interceptors can await
