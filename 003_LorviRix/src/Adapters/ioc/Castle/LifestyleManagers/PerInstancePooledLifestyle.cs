@@ -28,6 +28,8 @@ namespace LorviRix.Adapters.ioc.Castle.LifestyleManagers
         /// </summary>
         private readonly IDictionary<object, IPool> _pooledInstances = new Dictionary<object, IPool>();
 
+        private readonly object _syncRoot = new object();
+
         private IPoolFactory _poolFactory;
 
         protected abstract int PoolSize { get; }
@@ -50,15 +52,19 @@ namespace LorviRix.Adapters.ioc.Castle.LifestyleManagers
 
         public override bool Release(object instance)
         {
+            IPool pool;
+            lock (_syncRoot)
+            {
+                if (_pooledInstances.TryGetValue(instance, out pool))
+                    _pooledInstances.Remove(instance);
+            }
+
             // Instances not in the map came from the transient path.
-            if (!_pooledInstances.ContainsKey(instance))
+            if (pool == null)
             {
                 Log.DebugFormat("Releasing transient instance: Type={0}", instance.GetType().Name);
                 return base.Release(instance);
             }
-
-            IPool pool = _pooledInstances[instance];
-            _pooledInstances.Remove(instance);
 
             Log.DebugFormat("Releasing pooled instance: Type={0}", instance.GetType().Name);
             return pool.Release(instance);
@@ -74,14 +80,19 @@ namespace LorviRix.Adapters.ioc.Castle.LifestyleManagers
                 if (ctx != null && ctx.GetType() == typeof (T))
                 {
                     var typedCtx = (T) ctx;
-                    if (!_pools.ContainsKey(typedCtx))
+                    IPool pool;
+                    lock (_syncRoot)
                     {
-                        Log.InfoFormat("Creating Pool: Type={0} context={1}", context.RequestedType.Name, ctx);
-                        // Initial and maximum size are both PoolSize.
-                        _pools[typedCtx] = _poolFactory.Create(PoolSize, PoolSize, ComponentActivator);
+                        if (!_pools.TryGetValue(typedCtx, out pool))
+                        {
+                            Log.InfoFormat("Creating Pool: Type={0} context={1}", context.RequestedType.Name, ctx);
+                            // Initial and maximum size are both PoolSize.
+                            pool = _poolFactory.Create(PoolSize, PoolSize, ComponentActivator);
+                            _pools[typedCtx] = pool;
+                        }
                     }
 
-                    var instance  = _pools[typedCtx].Request(context, creationContext =>
+                    var instance  = pool.Request(context, creationContext =>
                     {
                         Log.DebugFormat("Creating instance: Type={0} context={1}", context.RequestedType.Name, ctx);
                         var burden = creationContext.CreateBurden(ComponentActivator, false);
@@ -97,7 +108,10 @@ namespace LorviRix.Adapters.ioc.Castle.LifestyleManagers
                     Log.DebugFormat("Obtained pooled instance: Type={0}, context={1}", instance.GetType().Name, ctx);
 
                     // Add throws if the pool hands out an instance that is still marked as in use.
-                    _pooledInstances.Add(instance, _pools[typedCtx]);
+                    lock (_syncRoot)
+                    {
+                        _pooledInstances.Add(instance, pool);
+                    }
                     return instance;
                 }
             }
