@@ -6,6 +6,7 @@ using Castle.DynamicProxy;
 using Castle.Facilities.TypedFactory;
 using Castle.Facilities.TypedFactory.Internal;
 using Castle.MicroKernel;
+using Castle.MicroKernel.Releasers;
 using Castle.Windsor.Diagnostics;
 using log4net;
 
@@ -30,10 +31,10 @@ namespace LorviRix.Adapters.ioc.Castle.TypedFactoryFix
         public FixedLifecycledComponentsReleasePolicy(IKernel kernel) => _rootPolicy = kernel.ReleasePolicy;
 
         /// <summary>
-        /// This overload makes the policy its own root, so root-scope calls come back into this
-        /// instance.
+        /// This overload gives the policy a lifecycled root policy built from the diagnostics, so
+        /// root-scope calls go there.
         /// </summary>
-        public FixedLifecycledComponentsReleasePolicy(ITrackedComponentsDiagnostic trackedComponentsDiagnostic, ITrackedComponentsPerformanceCounter trackedComponentsPerformanceCounter) => _rootPolicy = this;
+        public FixedLifecycledComponentsReleasePolicy(ITrackedComponentsDiagnostic trackedComponentsDiagnostic, ITrackedComponentsPerformanceCounter trackedComponentsPerformanceCounter) => _rootPolicy = new LifecycledComponentsReleasePolicy(trackedComponentsDiagnostic, trackedComponentsPerformanceCounter);
 
         /// <summary>
         /// Sub-policies share the parent's root, so releases and pushes from every nested scope
