@@ -6,7 +6,7 @@ namespace LorviRix.Base.Extensions
     {
         public static string ToPelbenorTimeString(this DateTime dt)
         {
-            return dt.ToString("yyyy-MM-dd hh:mm:ss");
+            return dt.ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         /// <summary>
