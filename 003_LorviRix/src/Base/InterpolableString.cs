@@ -35,9 +35,9 @@ namespace LorviRix.Base
                     break;
                 // The name ends at the first ',' (alignment) or ':' (format string) inside the
                 // braces, or at the closing brace.
-                var end = FindNext(',', s, allowEscapes: false, start: beg, end: close) ??
-                          FindNext(':', s, allowEscapes: false, start: beg, end: close) ??
-                          close;
+                var colon = FindNext(':', s, allowEscapes: false, start: beg, end: close) ?? close;
+                var end = FindNext(',', s, allowEscapes: false, start: beg, end: colon) ??
+                          colon;
                 // An empty name such as "{}" or "{:x}" is left untouched and is not added to the
                 // argument list.
                 var len = (int)end - (int)beg - 1;
