@@ -80,9 +80,10 @@ namespace LorviRix.Base
 
                 var parts = str.Split(@".".ToCharArray());
 
-                ApplianceVersion = parts[parts.Length - 1];
+                var last = parts[parts.Length - 1];
+                ApplianceVersion = last.Substring(last.LastIndexOf('-') + 1);
 
-                int major = parts.Length > 1 ? GetInt(parts[0]) : 0;
+                int major = parts.Length > 1 ? GetInt(parts[0].Substring(parts[0].LastIndexOf('-') + 1)) : 0;
                 int minor = parts.Length > 2 ? GetInt(parts[1]) : 0;
 
                 int build = GetInt(ApplianceVersion);
