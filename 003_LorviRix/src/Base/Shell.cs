@@ -276,14 +276,16 @@ namespace LorviRix.Base
             {
                 using (sr)
                 {
+                    var killRequested = false;
                     while (!sr.EndOfStream)
                     {
                         var line = await sr.ReadLineAsync();
                         if (logOutput)
                             Log.Info("EXEC: " + line);
                         output.Add(line);
-                        if (killWhen != null && killWhen())
+                        if (!killRequested && killWhen != null && killWhen())
                         {
+                            killRequested = true;
                             Log.InfoFormat("Process kill requested.");
                             proc.Kill();
                         }
