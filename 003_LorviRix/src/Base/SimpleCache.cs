@@ -20,7 +20,7 @@ namespace LorviRix.Base
         /// </summary>
         public T Lookup<T>(object key)
         {
-            if (_cache.ContainsKey(key))
+            if (_cache.ContainsKey(key) && _cache[key].ContainsKey(0))
                 return (T) _cache[key][0];
             return default(T);
         }
