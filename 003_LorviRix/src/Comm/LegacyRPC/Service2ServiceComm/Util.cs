@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Text.RegularExpressions;
 
 namespace LorviRix.Comm.LegacyRPC.Service2ServiceComm
 {
@@ -207,6 +209,7 @@ namespace LorviRix.Comm.LegacyRPC.Service2ServiceComm
         public static Dictionary<string, object> BytesToDictionary(MemoryStream ms)
         {
             BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new DictionaryBinder();
             Object o = formatter.Deserialize(ms);
             Dictionary<string, object> ret = o as Dictionary<string, object> ?? new Dictionary<string, object>();
             return ret;
@@ -295,6 +298,42 @@ namespace LorviRix.Comm.LegacyRPC.Service2ServiceComm
             public override Type BindToType(string assemblyName, string typeName)
             {
                 throw new SerializationException("Unexpected type in serialized string: " + typeName);
+            }
+        }
+
+        /// <summary>
+        /// Binds only the types that make up a serialized string/object dictionary
+        /// </summary>
+        private sealed class DictionaryBinder : SerializationBinder
+        {
+            private static readonly Type[] AllowedTypes =
+            {
+                typeof(Dictionary<string, object>),
+                typeof(KeyValuePair<string, object>),
+                StringComparer.InvariantCulture.GetType(),
+                typeof(CompareInfo),
+                typeof(CompareOptions),
+                typeof(SortVersion),
+                typeof(Guid)
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                string name = StripAssemblyNames(typeName);
+                foreach (Type t in AllowedTypes)
+                {
+                    if (name == StripAssemblyNames(t.FullName))
+                    {
+                        return t;
+                    }
+                }
+
+                throw new SerializationException("Unexpected type in serialized dictionary: " + typeName);
+            }
+
+            private static string StripAssemblyNames(string name)
+            {
+                return Regex.Replace(name ?? string.Empty, @",[^\[\]]*\]", "]");
             }
         }
         #endregion
