@@ -53,6 +53,7 @@ namespace LorviRix.Comm.http
                     {
                         _progress.CurrentBytesTotal = r.Source.Length;
                         _progress.CurrentBytesUploaded = r.ResumePosition;
+                        r.Source.Seek(r.ResumePosition, SeekOrigin.Begin);
                         _progress.CurrentFile = r.Source;
                         Log.DebugFormat("Starting with {0} / {1} bytes uploaded", _progress.CurrentBytesUploaded, _progress.CurrentBytesTotal);
 
@@ -62,11 +63,18 @@ namespace LorviRix.Comm.http
                         req.AllowWriteStreamBuffering = false;
                         req.Method = "POST";
                         req.ContentType = r.ContentType;
-                        req.ContentLength = _progress.CurrentBytesTotal;
+                        req.ContentLength = _progress.CurrentBytesTotal - _progress.CurrentBytesUploaded;
 
                         if (!string.IsNullOrEmpty(r.ProxyAddress))
                         {
                             req.Proxy = new WebProxy(r.ProxyAddress);
+                        }
+
+                        if (r.SslThumbrint != null && !r.IgnoreThumbprint)
+                        {
+                            req.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
+                                certificate != null
+                                && r.SslThumbrint.Equals(certificate.GetCertHashString(), StringComparison.OrdinalIgnoreCase);
                         }
 
                         if (_progress.CurrentBytesUploaded > 0)
@@ -87,14 +95,7 @@ namespace LorviRix.Comm.http
                                 while (bytesRead > 0)
                                 {
                                     cancellationToken.ThrowIfCancellationRequested();
-                                    var result = requestStream.BeginWrite(buffer, 0, bytesRead, ar =>
-                                    {
-                                        var s = ar.AsyncState as Stream;
-                                        if (s != null)
-                                        {
-                                            s.EndWrite(ar);
-                                        }
-                                    }, requestStream);
+                                    var result = requestStream.BeginWrite(buffer, 0, bytesRead, null, requestStream);
 
                                     if (!result.AsyncWaitHandle.WaitOne(_maximumPingElapseTime))
                                     {
@@ -102,6 +103,7 @@ namespace LorviRix.Comm.http
                                             string.Format("Write took more than allowable {0} seconds. BytesRead {1}",
                                                 _maximumPingElapseTime.TotalSeconds, bytesRead));
                                     }
+                                    requestStream.EndWrite(result);
                                     _progress.CurrentBytesUploaded += bytesRead;
 
                                     // Check if there's more data to read
