@@ -99,7 +99,7 @@ namespace LorviRix.Comm.smtp
             new ConnectionFailureCategory() { Param0 = fromAddress});
         }
 
-        var msg = new MailMessage
+        using (var msg = new MailMessage
         {
           From = fromMailAddress,
           Sender = fromMailAddress,
@@ -107,34 +107,35 @@ namespace LorviRix.Comm.smtp
           SubjectEncoding = System.Text.Encoding.UTF8,
           Body = messageBody,
           BodyEncoding = System.Text.Encoding.UTF8
-        };
-
-        AddRecipientList(msg, recipientList);
-
-        if (!string.IsNullOrEmpty(attachment))
+        })
         {
-          var data = new Attachment(attachment, MediaTypeNames.Application.Octet);
-          ContentDisposition disposition = data.ContentDisposition;
-          disposition.CreationDate = System.IO.File.GetCreationTime(attachment);
-          disposition.ModificationDate = System.IO.File.GetLastWriteTime(attachment);
-          disposition.ReadDate = System.IO.File.GetLastAccessTime(attachment);
-          msg.Attachments.Add(data);
+          AddRecipientList(msg, recipientList);
+
+          if (!string.IsNullOrEmpty(attachment))
+          {
+            var data = new Attachment(attachment, MediaTypeNames.Application.Octet);
+            ContentDisposition disposition = data.ContentDisposition;
+            disposition.CreationDate = System.IO.File.GetCreationTime(attachment);
+            disposition.ModificationDate = System.IO.File.GetLastWriteTime(attachment);
+            disposition.ReadDate = System.IO.File.GetLastAccessTime(attachment);
+            msg.Attachments.Add(data);
+          }
+
+          var smtp = new SmtpClient(_serverAddess, _serverPort)
+          {
+            DeliveryMethod = SmtpDeliveryMethod.Network,
+            EnableSsl = _useTls
+          };
+
+          if (_credentials != null)
+          {
+            smtp.Credentials = _credentials;
+          }
+
+          Log.Debug("Sending Mail Message");
+          smtp.Send(msg);
+          Log.Debug("Mail Message sent");
         }
-
-        var smtp = new SmtpClient(_serverAddess, _serverPort)
-        {
-          DeliveryMethod = SmtpDeliveryMethod.Network,
-          EnableSsl = _useTls
-        };
-
-        if (_credentials != null)
-        {
-          smtp.Credentials = _credentials;
-        }
-
-        Log.Debug("Sending Mail Message");
-        smtp.Send(msg);
-        Log.Debug("Mail Message sent");
       }
       catch (SmtpException ex)
       {
