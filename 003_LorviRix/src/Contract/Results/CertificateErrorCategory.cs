@@ -15,6 +15,7 @@ namespace LorviRix.Contract.Results
         /// The list of certificate errors for the caller to inspect; nothing here is a message
         /// argument.
         /// </summary>
+        [DataMember]
         public CertificateError[] CertErrors { get; set; }
     }
 }
