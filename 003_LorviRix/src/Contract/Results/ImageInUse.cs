@@ -18,6 +18,7 @@ namespace LorviRix.Contract.Results
 		[MessageArgument(0)]
 		public string ImageNamesCommaJoined { get { return string.Join(", ", ImageNames); } }
 
+		[DataMember]
 		public List<string> ImageNames { get; set; }
 	}
 }
