@@ -10,10 +10,10 @@ namespace LorviRix.Contract.Results
 	[Serializable, DataContract]
 	public class IncompatibleCategory : ErrorCategory
 	{
-		[MessageArgument(0)]
+		[DataMember, MessageArgument(0)]
 		public string MessageResource { get; set; }
 
-		[MessageArgument(1)]
+		[DataMember, MessageArgument(1)]
 		public string DefaultTitleResource { get; set; }
 	}
 }
