@@ -57,8 +57,8 @@ namespace LorviRix.Contract.Results
 
         internal override ApplicationErrorException InternalCreateException()
         {
-            // The cache is a plain Dictionary, so the check and insert are locked. The read below
-            // happens outside the lock, after this type's entry exists.
+            // The cache is a plain Dictionary, so the check, insert and read are locked.
+            CreateExceptionDelegate createException;
             lock (CreateExceptionMethods)
             {
                 // A null CategoryData throws here.
@@ -66,9 +66,10 @@ namespace LorviRix.Contract.Results
                 {
                     CreateExceptionMethods.Add(CategoryData.GetType(), (CreateExceptionDelegate)Delegate.CreateDelegate(typeof(CreateExceptionDelegate), GenericCreateExceptionMethod.MakeGenericMethod(CategoryData.GetType())));
                 }
+                createException = CreateExceptionMethods[CategoryData.GetType()];
             }
 
-            return CreateExceptionMethods[CategoryData.GetType()](this);
+            return createException(this);
         }
 
         private delegate ApplicationErrorException CreateExceptionDelegate(LocalizedError instance);
