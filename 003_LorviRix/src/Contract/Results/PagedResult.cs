@@ -14,11 +14,13 @@ namespace LorviRix.Contract.Results
         /// <summary>
         /// Number of results in the query
         /// </summary>
+        [DataMember]
         public int Total { get; set; }
 
         /// <summary>
         /// List of the results
         /// </summary>
+        [DataMember]
         public List<T> Items { get; set; }
     }
 }
