@@ -13,7 +13,7 @@ namespace LorviRix.Contract.Results
         [DataMember, MessageArgument(0)]
         public string CurrentVersion { get; set; }
 
-        [MessageArgument(1)]
+        [DataMember, MessageArgument(1)]
         public string MinimumVersion { get; set; }
     }
 }
