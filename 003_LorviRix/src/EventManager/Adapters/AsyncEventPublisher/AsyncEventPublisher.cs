@@ -80,17 +80,22 @@ namespace LorviRix.EventManager.Adapters.AsyncEventPublisher
                 _queue.CompleteAdding();
             }
 
-            // Waits up to 10 s. After that the queue is disposed even if the thread is still
-            // draining it.
+            // Waits up to 10 s. After that the queue is released without disposal, so the thread
+            // can finish draining it.
+            bool dispatchExited = true;
             if (_dispatchThread != null && !_dispatchThread.Join(waitPeriod))
             {
                 Log.ErrorFormat("Event dispatch thread did not exit after {0}.  Continuing anyway...", waitPeriod);
+                dispatchExited = false;
             }
 
             _dispatchThread = null;
             if (_queue != null)
             {
-                _queue.Dispose();
+                if (dispatchExited)
+                {
+                    _queue.Dispose();
+                }
                 _queue = null;
             }
         }
