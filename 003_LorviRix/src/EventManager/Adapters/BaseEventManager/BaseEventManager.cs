@@ -26,6 +26,12 @@ namespace LorviRix.EventManager.Adapters.BaseEventManager
         private Dictionary<Type, object> Events { get; set; }
 
         private readonly object _lockObj = new Object();
+
+        /// <summary>
+        /// The typed wrapper delegates created by the non-generic Subscribe, per event type, so
+        /// that the non-generic Unsubscribe can remove them.
+        /// </summary>
+        private readonly Dictionary<Type, List<KeyValuePair<EventDelegate<IEvent>, Delegate>>> _wrappers = new Dictionary<Type, List<KeyValuePair<EventDelegate<IEvent>, Delegate>>>();
         #endregion // Data Structures
 
         #region Constructors
@@ -149,6 +155,14 @@ namespace LorviRix.EventManager.Adapters.BaseEventManager
                 // Create a reference to the AddHandler method, so that we can call the generic method of an InternalEvent<T>
                 internalEventType.GetMethod("AddHandler").Invoke(Events[t], new object[] { wrapperDelegate });
 
+                List<KeyValuePair<EventDelegate<IEvent>, Delegate>> wrappers;
+                if (!_wrappers.TryGetValue(t, out wrappers))
+                {
+                    wrappers = new List<KeyValuePair<EventDelegate<IEvent>, Delegate>>();
+                    _wrappers[t] = wrappers;
+                }
+                wrappers.Add(new KeyValuePair<EventDelegate<IEvent>, Delegate>(eventDelegate, wrapperDelegate));
+
                 Log.Debug(() => string.Format("Subscriber added for event type {0}", t.AssemblyQualifiedName));
             }
         }
@@ -218,8 +232,18 @@ namespace LorviRix.EventManager.Adapters.BaseEventManager
                     return;
                 }
 
-                var eventInfo = (InternalEvent<IEvent>)Events[t];
-                eventInfo.RemoveHandler(eventDelegate);
+                List<KeyValuePair<EventDelegate<IEvent>, Delegate>> wrappers;
+                int index = _wrappers.TryGetValue(t, out wrappers) ? wrappers.FindLastIndex(w => w.Key == eventDelegate) : -1;
+                if (index >= 0)
+                {
+                    Events[t].GetType().GetMethod("RemoveHandler").Invoke(Events[t], new object[] { wrappers[index].Value });
+                    wrappers.RemoveAt(index);
+                }
+                else
+                {
+                    var eventInfo = (InternalEvent<IEvent>)Events[t];
+                    eventInfo.RemoveHandler(eventDelegate);
+                }
                 Log.DebugFormat("Subscriber removed for event type {0}", t.AssemblyQualifiedName);
             }
         }
@@ -228,6 +252,7 @@ namespace LorviRix.EventManager.Adapters.BaseEventManager
         {
             Log.DebugFormat("Clearing {0} event handlers.", Events.Count);
             Events.Clear();
+            _wrappers.Clear();
         }
 
         #endregion //Interface Methods
