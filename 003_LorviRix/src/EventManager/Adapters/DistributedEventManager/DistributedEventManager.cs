@@ -116,9 +116,19 @@ namespace LorviRix.EventManager.Adapters.DistributedEventManager
                     Event = eventObj
                 };
 
-                // Each destination is invoked in turn. If one throws, later destinations are
-                // skipped for this event, and the error is logged.
-                destinations.ForEach(dest => dest.Invoke<EventForwardCommand, DistributedEventResult>(forwardCommand));
+                // Each destination is invoked in turn. If one throws, the error is logged and
+                // later destinations still receive the event.
+                foreach (var dest in destinations)
+                {
+                    try
+                    {
+                        dest.Invoke<EventForwardCommand, DistributedEventResult>(forwardCommand);
+                    }
+                    catch (Exception e)
+                    {
+                        Log.Error("An exception was thrown forwarding a remote event: ", e);
+                    }
+                }
             }
             catch (Exception e)
             {
