@@ -27,9 +27,12 @@ namespace LorviRix.Handlers
             // only the base type's properties.
             var targetType = typeof(T);
 
-            if (!TypeMap.ContainsKey(targetType))
+            lock (TypeMap)
             {
-                TypeMap[targetType] = GetProperties(targetType);
+                if (!TypeMap.ContainsKey(targetType))
+                {
+                    TypeMap[targetType] = GetProperties(targetType);
+                }
             }
 
             return InternalGetStringForProperties(target);
@@ -82,7 +85,11 @@ namespace LorviRix.Handlers
 
         private static string InternalGetStringForProperties<T>(T target)
         {
-            var props = TypeMap[typeof(T)];
+            PropertyInfo[] props;
+            lock (TypeMap)
+            {
+                props = TypeMap[typeof(T)];
+            }
             return string.Join(Separator, System.Array.ConvertAll(props, prop => string.Format("{0}: {1}", prop.Name, GetValue(target, prop))));
         }
 
