@@ -90,8 +90,8 @@ namespace LorviRix.ResourceManagement.Native
 
         public ResourceEntry GetEntryWithKey(string key)
         {
-            // Each probe reads a name string from the view. The comparison uses the default string
-            // comparer, so a match depends on the stored order agreeing with it.
+            // Each probe reads a name string from the view. The comparison is ordinal, so a match
+            // depends on the stored order agreeing with it.
             var entry = Find(_nameEntriesOffset, _header.NumberOfNameEntries, key, (x) => GetEntryName(x.NameOffset.Value));
             if (entry == null)
             {
@@ -283,7 +283,7 @@ namespace LorviRix.ResourceManagement.Native
         /// </summary>
         private ResourceEntry? Find<T>(uint offset, int count, T key, Func<ResourceEntry, T> keyExtractor)
         {
-            var comparer = Comparer<T>.Default;
+            var comparer = typeof(T) == typeof(string) ? (IComparer<T>)(object)StringComparer.Ordinal : Comparer<T>.Default;
 
             var low = 0;
             var high = count - 1;
