@@ -8,7 +8,7 @@ namespace LorviRix.Security
 
         public RsaKeyPair GenerateKeyPair()
         {
-            _rsa = new RSACryptoServiceProvider();
+            _rsa = new RSACryptoServiceProvider(2048);
             var publicKeyData = _rsa.ToXmlString(false);
             var privateKeyData = _rsa.ToXmlString(true);
 
