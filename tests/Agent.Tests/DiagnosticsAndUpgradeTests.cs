@@ -41,6 +41,9 @@ namespace Agent.Tests
                     Assert.Contains(zip.Entries, e => e.Name == "uname.txt" && e.Length > 0);
                     Assert.Contains(zip.Entries, e => e.Name == Path.GetFileName(Agent.LogFile));
                 }
+
+                var refused = agent.GatherDiagnostics(Authenticated(new GatherDiagnosticsCommand { UrlToUpload = $"http://127.0.0.1:{elmPort + 1}/elsewhere", Token = "elm-token" }));
+                Assert.Contains("500", ((LocalizedError)refused.Error).Message);
             });
             Agent.Stop(elm);
         }

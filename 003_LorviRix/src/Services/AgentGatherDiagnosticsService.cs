@@ -155,6 +155,7 @@ namespace LorviRix.Services
 
                         using (var message = await client.PostAsync(uploadUrl, content))
                         {
+                            message.EnsureSuccessStatusCode();
                             var input = await message.Content.ReadAsStringAsync();
                             return input;
                         }
