@@ -29,7 +29,7 @@ namespace LorviRix.Validation
 
         public static IRuleBuilderOptions<T, string> IsTrimmed<T>(this IRuleBuilder<T, string> rule, IResourceLocator resourceLocator)
         {
-            return rule.Must(s => s == s.Trim()).WithResourceMessage(resourceLocator, "");
+            return rule.Must(s => s == s?.Trim()).WithResourceMessage(resourceLocator, "");
         }
 
 
