@@ -359,21 +359,19 @@ namespace LorviRix.Contract.Results
     public class NetworkLocationErrorCategory : ErrorCategory
     {
         /// <summary>
-        /// This is the only member of the class that carries a DataMember or a message slot.
+        /// This is the only member of the class that carries a message slot.
         /// </summary>
         [MessageArgument(0)]
         [DataMember]
         public string FailedStorageDeletes { get; set; }
 
-        /// <summary>
-        /// These lists have no DataMember, so DataContractSerializer drops them and a data-contract
-        /// receiver always sees null. Only FailedStorageDeletes crosses that boundary. Binary
-        /// serialization, enabled by [Serializable], still writes their backing fields.
-        /// </summary>
+        [DataMember]
         public List<string> FailedAssignmentMissingHosts { get; set; }
 
+        [DataMember]
         public List<string> FailedAssignmentAdds { get; set; }
 
+        [DataMember]
         public List<string> FailedAssignmentRemoves { get; set; }
     }
 
