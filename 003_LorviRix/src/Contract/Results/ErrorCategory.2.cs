@@ -1131,6 +1131,7 @@ public class UniqueResultExpectedCategory : ErrorCategory
     /// <summary>
     /// ActualCount
     /// </summary>
+    [System.Runtime.Serialization.DataMember]
     public string ActualCount { get; set; }
 
     /// <summary>
