@@ -1,76 +1,69 @@
-using System;
-using System.Linq;
 using LorviRix.Base.Attributes;
-using LorviRix.Base.Extensions;
 
 namespace LorviRix.Contract
 {
-    [AttributeUsage(AttributeTargets.Field)]
-    internal class FileExtensionAttribute : Attribute
+    /// <summary>
+    /// UnknownDiskFormat carries no attributes, so code that reads them must allow for their
+    /// absence.
+    /// </summary>
+    public enum DiskFormat
     {
-        public FileExtensionAttribute(string extension)
-        {
-            Extension = extension;
-        }
+        UnknownDiskFormat,
+        /// <summary>
+        /// VHD is capped at 2040 GB, while every other format here is capped at 65536 GB.
+        /// </summary>
+        [Description(ResourceKey = "VhdDiskFormat")]
+        [FileExtension("vhd")]
+        [MaxSizeInGb(2040)]
+        VhdDiskFormat,
 
-        public string Extension { get; private set; }
-    }
+        /// <summary>
+        /// NotSupported marks a format that is defined but not offered.
+        /// </summary>
+        [NotSupported]
+        [Description(ResourceKey = "VhdxDiskFormat")]
+        [FileExtension("vhdx")]
+        [MaxSizeInGb(65536)]
+        VhdxDiskFormat,
 
-    public static class DiskFormatExtensions
-    {
-        public static string GetFileExtension(this DiskFormat format)
-        {
-            Type type = format.GetType();
+        [Description(ResourceKey = "VmdkDiskFormat")]
+        [FileExtension("vmdk")]
+        [MaxSizeInGb(65536)]
+        VmdkDiskFormat,
 
-            // SingleOrDefault throws if a field carries more than one such attribute.
-            string fileExtension = type
-                .GetField(format.ToString())
-                .GetCustomAttributes(false)
-                .OfType<FileExtensionAttribute>()
-                .SingleOrDefault()
-                .With(x => x.Extension);
+        /// <summary>
+        /// It shares the vmdk extension with VmdkDiskFormat, so the extension alone cannot tell the
+        /// two apart.
+        /// </summary>
+        [Description(ResourceKey = "VmdkSparseDiskFormat")]
+        [FileExtension("vmdk")]
+        [MaxSizeInGb(65536)]
+        VmdkSparseDiskFormat,
 
-            return fileExtension;
-        }
+        [Description(ResourceKey = "QCow2DiskFormat")]
+        [FileExtension("qcow2")]
+        [MaxSizeInGb(65536)]
+        QCow2DiskFormat,
 
-        public static DiskFormat FromFileExtension(string extension)
-        {
-            // Only the input is lowercased. Extensions declared on the enum must be lowercase to
-            // match.
-            extension = extension.ToLower();
+        /// <summary>
+        /// Physical formats have an empty extension because they are not backed by a file.
+        /// </summary>
+        [NotSupported]
+        [Description(ResourceKey = "PhysicalBoot")]
+        [FileExtension("")]
+        [MaxSizeInGb(65536)]
+        PhysicalBoot,
 
-            // FirstOrDefault gives default(DiskFormat) when no member matches. That value is the
-            // one numbered zero.
-            return EnumExtensions.GetValues<DiskFormat>()
-                .FirstOrDefault(diskFormat => diskFormat.GetFileExtension() == extension);
-        }
+        [NotSupported]
+        [Description(ResourceKey = "Physical")]
+        [FileExtension("")]
+        [MaxSizeInGb(65536)]
+        Physical,
 
-        public static bool IsSupported(this DiskFormat format)
-        {
-            Type type = format.GetType();
-
-            bool @is = type
-                .GetField(format.ToString())
-                .GetCustomAttributes(false)
-                .OfType<NotSupportedAttribute>()
-                .SingleOrDefault()
-                .With(x => false, true);
-
-            return @is;
-        }
-
-        public static uint GetMaxSizeInGb(this DiskFormat format)
-        {
-            Type type = format.GetType();
-
-            uint size = type
-                .GetField(format.ToString())
-                .GetCustomAttributes(false)
-                .OfType<MaxSizeInGbAttribute>()
-                .SingleOrDefault()
-                .With(x => x.SizeInGb, 2040u);
-
-            return size;
-        }
+        [NotSupported]
+        [Description(ResourceKey = "RawDiskFormat")]
+        [FileExtension("raw")]
+        [MaxSizeInGb(65536)]
+        RawDiskFormat,
     }
 }
