@@ -112,14 +112,9 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.RestClient
             }
         }
 
-        private bool IsSameHost(HttpRequestMessage request, Uri location)
-        {
-            if (!location.IsAbsoluteUri)
-                return true;
-            var origin = request.RequestUri != null && request.RequestUri.IsAbsoluteUri ? request.RequestUri : _baseUri;
-            return origin != null && origin.IsAbsoluteUri &&
-                   Uri.Compare(location, origin, UriComponents.SchemeAndServer, UriFormat.SafeUnescaped, StringComparison.OrdinalIgnoreCase) == 0;
-        }
+        private static bool IsSameHost(HttpRequestMessage request, Uri location) =>
+            !location.IsAbsoluteUri ||
+            Uri.Compare(location, request.RequestUri, UriComponents.SchemeAndServer, UriFormat.SafeUnescaped, StringComparison.OrdinalIgnoreCase) == 0;
 
         private void ApplyContext(HttpRequestMessage request)
         {
