@@ -94,7 +94,7 @@ namespace Obrotro.AppLayering.Agent.Service
             {
                 Log.InfoFormat("*** Obrotro.AppLayering.Agent.Service has started as a service! build {0} ***", LorviRix.Base.PelbenorAssemblyVersion.Get());
                 ConfigureWindsorForService();
-                IgnoreCertificateErrors();
+                IgnoreCertificateErrorsOfElmsThatAsk();
                 ServiceBase.Run(LorviRix.Adapters.ioc.DI.Resolve<AgentWindowsService>()); // prod mode
                 return 0;
             }
@@ -103,7 +103,7 @@ namespace Obrotro.AppLayering.Agent.Service
             {
                 Log.InfoFormat("*** Obrotro.AppLayering.Agent.Service has started as a console app! build {0} ***", LorviRix.Base.PelbenorAssemblyVersion.Get());
                 ConfigureWindsorForService();
-                IgnoreCertificateErrors();
+                IgnoreCertificateErrorsOfElmsThatAsk();
 
                 System.Console.WriteLine("Hosting...Press <ESC> to quit.");
                 var service = DI.Resolve<AgentWindowsService>();
@@ -215,6 +215,21 @@ namespace Obrotro.AppLayering.Agent.Service
                 delegate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
                 {
                     return true;
+                };
+        }
+
+        /// <summary>
+        /// The service accepts a certificate with errors only from an ELM registered with
+        /// ignoreCertErrors, at that ELM's address and port.
+        /// </summary>
+        private static void IgnoreCertificateErrorsOfElmsThatAsk()
+        {
+            ServicePointManager.ServerCertificateValidationCallback =
+                delegate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
+                {
+                    var uri = (sender as HttpWebRequest)?.RequestUri;
+                    return errors == SslPolicyErrors.None || DI.Resolve<IAgentSettingsService>().GetRegisteredELMs()
+                        .Any(e => e.Value.IgnoreCertErrors && e.Value.Address == uri?.Host && e.Value.Port == uri.Port);
                 };
         }
 

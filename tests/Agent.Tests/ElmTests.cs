@@ -96,14 +96,25 @@ namespace Agent.Tests
             try
             {
                 var agent = new ChannelFactory<IHyperVAgentService>(new BasicHttpBinding(), $"http://localhost:{port}/Agent.svc").CreateChannel();
+                var register = new RegisterManagementApplianceCommand { Address = "127.0.0.1:" + elmPort, Username = "admin", Password = "elm-password" };
 
-                Assert.Null(agent.RegisterManagementAppliance(Authenticated(new RegisterManagementApplianceCommand { Address = "127.0.0.1:" + elmPort, Username = "admin", Password = "elm-password" }, user)).Error);
+                // The stand-in's certificate is self-signed: refused until an administrator registers that ELM with ignoreCertErrors.
+                Assert.Contains("TrustFailure", ((LorviRix.Contract.Results.LocalizedError)agent.RegisterManagementAppliance(Authenticated(register, user)).Error).Message);
+                Agent.Run("registerwithelm", "-elmAddress:127.0.0.1", "-securePort:" + elmPort, "-user:admin", "-password:elm-password", "-errorFile:/dev/null", "-ignoreCertErrors:true");
                 Assert.Contains("CreateInfrastructure: agent", elm.StandardOutput.ReadLine());
 
+                Assert.Null(agent.RegisterManagementAppliance(Authenticated(register, user)).Error);
+                Assert.Contains("UpdateInfrastructure: agent", elm.StandardOutput.ReadLine());
+
+                // A new agent process checks the ELM's certificate afresh: the registration over SOAP kept ignoreCertErrors.
+                Agent.Stop(host);
+                host = Agent.StartHost();
                 var update = agent.UpdateMAInfo(Authenticated(new UpdateMAInfoCommand { Address = "127.0.0.1", RequestCredentialUpdate = true }, user));
                 Assert.Null(update.Error);
                 Assert.Equal(agent.GetAgentId(Authenticated(new GetAgentIdCommand(), user)).AgentID, update.AgentID);
-                Assert.Contains("UpdateInfrastructure: agent", elm.StandardOutput.ReadLine());
+                var updated = elm.StandardOutput.ReadLineAsync();
+                Assert.True(updated.Wait(30000), "The agent did not update the ELM.");
+                Assert.Contains("UpdateInfrastructure: agent", updated.Result);
 
                 Assert.Null(agent.UnregisterManagementAppliance(Authenticated(new UnregisterManagementApplianceCommand { Address = "127.0.0.1" }, user)).Error);
                 Assert.DoesNotContain("127.0.0.1", Agent.Run("list").Output);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using LorviRix.Contract.Commands.Interfaces;
 using LorviRix.Handlers.Commands.Interfaces;
 using Obrotro.AppLayering.Agent.Contract.Commands;
@@ -9,22 +10,27 @@ namespace Obrotro.AppLayering.Agent.Service.Handlers
 {
     /// <summary>
     /// Registers the agent with the ELM at the command's address ("host" or "host:port", 443 by
-    /// default) with the command's account.
+    /// default) with the command's account. An ELM that was registered there with ignoreCertErrors
+    /// keeps it.
     /// </summary>
     public class RegisterManagementApplianceCommandHandler : ICommandHandler<RegisterManagementApplianceCommand, RegisterManagementApplianceResult>
     {
         private readonly IElmRegistrationService _elmRegistrationService;
+        private readonly IAgentSettingsService _agentSettingsService;
 
-        public RegisterManagementApplianceCommandHandler(IElmRegistrationService elmRegistrationService)
+        public RegisterManagementApplianceCommandHandler(IElmRegistrationService elmRegistrationService, IAgentSettingsService agentSettingsService)
         {
             _elmRegistrationService = elmRegistrationService;
+            _agentSettingsService = agentSettingsService;
         }
 
         public RegisterManagementApplianceResult Handle(RegisterManagementApplianceCommand command)
         {
             var address = command.Address.Split(':');
             var port = address.Length > 1 ? int.Parse(address[1]) : 443;
-            _elmRegistrationService.RegisterWithElm(address[0], port, true, command.Username, command.Password, false, command.Comment);
+            var ignoreCertErrors = _agentSettingsService.GetRegisteredELMs()
+                .Any(e => e.Value.IgnoreCertErrors && e.Value.Address == address[0] && e.Value.Port == port);
+            _elmRegistrationService.RegisterWithElm(address[0], port, true, command.Username, command.Password, ignoreCertErrors, command.Comment);
             return new RegisterManagementApplianceResult();
         }
     }
