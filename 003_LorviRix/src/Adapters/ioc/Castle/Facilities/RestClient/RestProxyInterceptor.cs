@@ -22,7 +22,7 @@ namespace LorviRix.Adapters.ioc.Castle.Facilities.RestClient
         {
             ContractResolver = new CamelCasePropertyNamesContractResolver(),
             Converters = {new StringEnumConverter {NamingStrategy = new CamelCaseNamingStrategy()}},
-            TypeNameHandling = TypeNameHandling.Auto
+            TypeNameHandling = TypeNameHandling.None
         };
 
         private readonly Uri _baseUri;
