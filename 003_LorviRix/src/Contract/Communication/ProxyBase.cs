@@ -110,6 +110,23 @@ namespace LorviRix.Contract.Communication
             if (endpointBehavior != null)
                 proxy.Endpoint.EndpointBehaviors.Add(endpointBehavior);
             
+            //Client-Side Contract-Agnostic Serialization - see
+            //http://msdn.microsoft.com/en-us/library/ms730990(v=vs.110).aspx#bkmk_agnosticcontractplusserialization
+            foreach (var operation in proxy.Endpoint.Contract.Operations)
+            {
+                // Every operation gets the resolver, adding a serializer behavior where none
+                // exists, so the types it maps deserialize for all calls on this contract.
+                var dataContractBehavior = operation.Behaviors.Find<DataContractSerializerOperationBehavior>()
+                                            as DataContractSerializerOperationBehavior;
+                if (dataContractBehavior == null)
+                {
+                    dataContractBehavior = new DataContractSerializerOperationBehavior(operation);
+                    operation.Behaviors.Add(dataContractBehavior);
+                }
+
+                dataContractBehavior.DataContractResolver = new IncompatibleCategoryResolver();
+            }
+
             // Open is called explicitly so that a bad binding or endpoint configuration fails
             // here, not on the first service call.
             proxy.Open();
@@ -140,23 +157,6 @@ namespace LorviRix.Contract.Communication
             Log.DebugFormat("Binding.OpenTimeout - {0}", proxy.Endpoint.Binding.OpenTimeout);
             Log.DebugFormat("Binding.SendTImeout - {0}", proxy.Endpoint.Binding.SendTimeout);
             Log.DebugFormat("Binding.ReceiveTimeout - {0}", proxy.Endpoint.Binding.ReceiveTimeout);
-
-            //Client-Side Contract-Agnostic Serialization - see
-            //http://msdn.microsoft.com/en-us/library/ms730990(v=vs.110).aspx#bkmk_agnosticcontractplusserialization
-            foreach (var operation in proxy.Endpoint.Contract.Operations)
-            {
-                // Every operation gets the resolver, adding a serializer behavior where none
-                // exists, so the types it maps deserialize for all calls on this contract.
-                var dataContractBehavior = operation.Behaviors.Find<DataContractSerializerOperationBehavior>()
-                                            as DataContractSerializerOperationBehavior;
-                if (dataContractBehavior == null)
-                {
-                    dataContractBehavior = new DataContractSerializerOperationBehavior(operation);
-                    operation.Behaviors.Add(dataContractBehavior);
-                }
-
-                dataContractBehavior.DataContractResolver = new IncompatibleCategoryResolver();
-            }
 
             // Collaborators receive the live endpoint address and channel before the intercepted
             // proxy is handed out; a null list is treated as empty.
