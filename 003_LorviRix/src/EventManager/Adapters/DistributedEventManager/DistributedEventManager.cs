@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using log4net;
 using LorviRix.Logging;
@@ -97,8 +98,8 @@ namespace LorviRix.EventManager.Adapters.DistributedEventManager
             {
                 return;
             }
-            // When subscribed as IEvent, the runtime type is the key under which the destinations
-            // were stored.
+            // When subscribed as IEvent, the runtime type is passed on; ForwardEvent finds the
+            // registered type that it is or derives from.
             var eventType = typeof(TEvent) == typeof(IEvent) ? eventObj.GetType() : typeof(TEvent);
             ForwardEvent(eventType, eventObj);
         }
@@ -108,9 +109,10 @@ namespace LorviRix.EventManager.Adapters.DistributedEventManager
             try
             {
                 Log.DebugFormat("Forwarding Event {0} -> {1}", eventType.Name, eventObj);
-                // The lookup is by exact type. The caller must pass the registered type, not a
-                // base type.
-                var destinations = ForwardingEvents[eventType];
+                // An event published under a registered base type is found under that type.
+                List<IRemotingClientContext> destinations;
+                if (!ForwardingEvents.TryGetValue(eventType, out destinations))
+                    destinations = ForwardingEvents.First(forwarding => forwarding.Key.IsAssignableFrom(eventType)).Value;
                 var forwardCommand = new EventForwardCommand
                 {
                     Event = eventObj
